@@ -1,0 +1,72 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using ClientsStatus.DB;
+using TalveVio;
+
+namespace SquidConfigurator2
+{
+    /// <summary>
+    /// Turns the modem list into a client database; element 0 is the server and is skipped.
+    /// </summary>
+    public class ViewModelToServerModelConverter
+    {
+        public ClientsDatabase Conver(List<Modem> modemsModel)
+        {
+            ClientsDatabase db = new ClientsDatabase();
+
+            Modem mdm = null;
+            for (int i = 1; i < modemsModel.Count; ++i)
+            {
+                Client cli = new Client();
+                mdm = modemsModel[i];
+                cli.TelNumber = mdm.SimCardSettings.TelNumber;
+
+                // The message built here is never shown or stored, so a client with an empty
+                // number is still added.
+                if (cli.TelNumber == "" || cli.TelNumber == null)
+                {
+                    StringBuilder sb = new StringBuilder();
+                    sb.Append("Номер телефона не задан\n");
+                    sb.Append("Модем: ")
+                      .Append(mdm.Name)
+                      .Append("\n");
+                    sb.Append("Номер телефона: ")
+                      .Append(mdm.SimCardSettings.TelNumber)
+                      .Append("\n");
+                }
+
+                cli.Name = mdm.Name;
+
+                foreach (string devNum in mdm.ConnectedDevices)
+                {
+                    try
+                    {
+                        // Convert.ToInt32 returns 0 for null; an OverflowException from a number
+                        // out of range is not caught here.
+                        cli.DeviceNumbers.Add(Convert.ToInt32(devNum));
+                    }
+                    catch (FormatException ex)
+                    {
+                        // Numbers that fail to parse are skipped, and the client still keeps its
+                        // valid numbers.
+                        StringBuilder sb = new StringBuilder();
+                        sb.Append("Неправильний формат номера устройства, или номер устройства не задан \n");
+                        sb.Append("Модем: ")
+                          .Append(mdm.Name)
+                          .Append("\n");
+                        sb.Append("Номер телефона: ")
+                          .Append(mdm.SimCardSettings.TelNumber)
+                          .Append("\n");
+                        sb.Append(ex.Message);
+                    }
+
+                }
+
+                db.AddClient(cli);
+            }
+            return db;
+        }
+    }
+}

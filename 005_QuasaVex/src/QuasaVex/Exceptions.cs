@@ -1,0 +1,4 @@
+namespace QuasaVex
+{
+   public delegate void DataReceivedTimeout();
+}

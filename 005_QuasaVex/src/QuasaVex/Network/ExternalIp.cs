@@ -1,0 +1,65 @@
+using System.Linq;
+using System.Net;
+using System.IO;
+using System.Reflection;
+using System.Text;
+
+namespace QuasaVex.Network
+{
+    public class ExternalIp
+    {
+        public static IPAddress GetExternalIp(WebProxy Proxy)
+        {
+            ExternalIpHelper helper = new ExternalIpHelper();
+            helper.init();
+            
+            WebClient client = new WebClient();
+            if (Proxy != null)
+                client.Proxy = Proxy;
+            UTF8Encoding utf8 = new UTF8Encoding();
+            string ipAdress = "";
+            for (int nServerCount = 0; nServerCount < helper.getServerCount(); nServerCount++)
+            {
+                try
+                {
+                    ipAdress = utf8.GetString(client.DownloadData(helper.getServer(nServerCount)));
+                }
+                catch (WebException)
+                {
+                }
+                if (ipAdress != "")
+                    break;
+            }
+            return IPAddress.Parse(ipAdress);
+        }
+    }
+    class ExternalIpHelper
+    {
+        string[] m_serversList;
+        public void init()
+        {
+            string AsmPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            string filepath = AsmPath + "\\servers.txt";
+            if (File.Exists(filepath))
+            {
+                m_serversList = (File.ReadAllLines(filepath));
+            }
+            else
+                throw new System.Exception("Servers list file not found. Can't detect external IP address. Path: "+filepath);
+        }
+
+        public int getServerCount()
+        {
+            return m_serversList.Count<string>();
+        }
+
+        public string getServer(int nIndex)
+        {
+            if (nIndex>=0 && nIndex < getServerCount())
+            {
+                return m_serversList[nIndex];
+            }
+            return "";
+        }
+    }
+}

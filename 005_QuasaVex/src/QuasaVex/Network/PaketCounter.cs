@@ -1,0 +1,17 @@
+namespace QuasaVex.Network
+{
+    public class PaketCounter
+    {
+        private byte _packetNumber;
+        public byte GetCurrentPacketNumber()
+        {
+            return _packetNumber;
+        }
+
+        public byte GetNextPacketNumber()
+        {
+            ++_packetNumber;
+            return _packetNumber;
+        }
+    }
+}

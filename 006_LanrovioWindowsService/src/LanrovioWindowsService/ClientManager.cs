@@ -1,0 +1,141 @@
+using log4net;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.AccessControl;
+using System.Security.Principal;
+using System.Threading;
+using System.Xml.Linq;
+
+namespace LanrovioWindowsService
+{
+    /// <summary>
+    /// Keeps the in-memory list of connected clients and rewrites clients.xml with their phone
+    /// numbers whenever it changes.
+    /// </summary>
+    class ClientManager
+    {
+        /// <summary>
+        /// Directory of the entry executable; the clients file sits beside it.
+        /// </summary>
+        internal static string RootFolder
+        {
+            get
+            {
+                string assLocation = Assembly.GetEntryAssembly().Location;
+                string rootFolder = Path.GetDirectoryName(assLocation);
+                return rootFolder;
+            }
+        }
+        private ILog Logger
+        {
+            get
+            {
+                return log4net.LogManager.GetLogger("ServiceLogger");
+            }
+        }
+        private readonly string fileName_ = "clients.xml";
+        private List<ClientDB.Client> connectedClients_ = new List<ClientDB.Client>();
+        /// <summary>
+        /// Named in the Global namespace, so every session on the machine shares the same mutex for
+        /// the clients file.
+        /// </summary>
+        private Mutex fileMutex_ = new Mutex(false, mutexId); 
+        private object syncRoot = new Object();
+
+        private delegate void FileWriteDelegate();
+        private FileWriteDelegate dlgt_;
+        public ClientManager()
+        {
+            dlgt_ = new FileWriteDelegate(UpdateClientsFile);
+            // Grants everyone full rights on the mutex so processes under other accounts can also
+            // open and wait on it.
+            MutexAccessRule allowEveryoneRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
+            MutexSecurity mSec = new MutexSecurity();
+            mSec.AddAccessRule(allowEveryoneRule);
+            fileMutex_.SetAccessControl(mSec);
+        }
+
+        public void ClientConnectedHanlder(object sender, EventArgs e)
+        {
+            ClientDB.Client client = sender as ClientDB.Client;
+            connectedClients_.Add(client);
+            // The file is rewritten on a thread-pool thread, so the event raiser does not wait for
+            // disk I/O; the callback ends the call.
+            dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
+        }
+        public void ClientDisconnectedHanlder(object sender, EventArgs e)
+        {
+            ClientDB.Client client = sender as ClientDB.Client;
+            int indexToRemove = 0;
+            // The loop keeps going after a removal, so the element that moves into index i is
+            // skipped; with two entries for one number, only the first is removed.
+            for(int i = 0; i < connectedClients_.Count;i++)
+            {
+                if(connectedClients_[i].TelNumber == client.TelNumber)
+                {
+                    indexToRemove = i;
+                    connectedClients_.RemoveAt(indexToRemove);
+                    dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
+                }
+            }
+        }
+
+        public void ClientsClearHanlder(object sender, EventArgs e)
+        {
+            try
+            {
+                // The mutex is released before the delete, so the delete itself is not guarded by
+                // it.
+                fileMutex_.WaitOne();
+            }
+            finally
+            {
+                fileMutex_.ReleaseMutex();
+                File.Delete(RootFolder + "\\" + fileName_);
+            }
+        }
+        private void FileWriteCompleted(IAsyncResult ar)
+        {
+            dlgt_.EndInvoke(ar);
+        }
+
+
+        static string mutexId = string.Format("Global\\{{{0}}}", "LanrovioMutex");
+        private void UpdateClientsFile()
+        {
+            try
+            {
+                
+                fileMutex_.WaitOne();
+                // The lock keeps in-process writers apart while the mutex covers other processes;
+                // the list is enumerated inside both.
+                lock (syncRoot)
+                {
+                    // Saved as <List><Clients><Client tel="..."/></Clients></List>, one Client per
+                    // connected entry.
+                    XDocument doc = new XDocument(
+                    new XElement("List",
+                        new XElement("Clients",
+                        from client in connectedClients_
+                        select new XElement("Client",
+                               new XAttribute("tel", client.TelNumber)))
+                        ));
+                    doc.Save(RootFolder + "\\" + fileName_);
+                }
+            }
+            catch (Exception ex)
+            {
+                // Write failures are only logged; the list stays unchanged and the next change
+                // writes it again.
+                Logger.Error(ex.Message);
+            }
+            finally
+            {
+                fileMutex_.ReleaseMutex();
+            }
+        }
+    }
+}
