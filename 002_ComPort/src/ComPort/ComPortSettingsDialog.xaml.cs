@@ -1,4 +1,5 @@
 using System.Windows;
+using TalveVio;
 
 namespace ComPort
 {
@@ -7,5 +8,10 @@ namespace ComPort
     /// </summary>
     public partial class App : Application
     {
+        protected override void OnStartup(StartupEventArgs e)
+        {
+            base.OnStartup(e);
+            new ComportView.ComPortSettingsDialog(new CommunicationManager()).Show();
+        }
     }
 }

@@ -41,7 +41,7 @@ namespace TalveVio
         /// <param name="fileName">Имя файла для загрузки</param>
         /// <param name="modemList">Список загруженных модемов</param>
         /// <param name="proxySettings">Параметры Proxy загруженные из файла</param>
-        public static void LoadData(string fileName, out List<object> modemList, out ProxySettings proxySettings)
+        public static void LoadData(string fileName, ref List<object> modemList, ref ProxySettings proxySettings)
         {
             try
             {

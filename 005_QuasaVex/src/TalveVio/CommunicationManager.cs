@@ -195,9 +195,17 @@ namespace TalveVio
         /// </summary>
         /// <param name="data">буфер для чтения байтов из порта.</param>
         /// <param name="length">количество байтов для чтения.</param>
-        public void ReadData(byte[] data, int length)
+        /// <returns>количество прочитанных байтов, 0 если за время ожидания ничего не пришло.</returns>
+        public int ReadData(byte[] data, int length)
         {
-            comPort.Read(data, 0, length);
+            try
+            {
+                return comPort.Read(data, 0, length);
+            }
+            catch (TimeoutException)
+            {
+                return 0;
+            }
         }
 
         /// <summary>
@@ -205,7 +213,7 @@ namespace TalveVio
         /// </summary>
         /// <param name="data">буфер для записи  байтов данных в порт.</param>
         /// <param name="lenght">количество байтов для записи.</param>
-        private void WriteData(byte[] data, int lenght)
+        public void WriteData(byte[] data, int lenght)
         {
             try
             {
