@@ -55,7 +55,14 @@ namespace LanrovioWindowsService
             MutexAccessRule allowEveryoneRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
             MutexSecurity mSec = new MutexSecurity();
             mSec.AddAccessRule(allowEveryoneRule);
-            fileMutex_.SetAccessControl(mSec);
+            try
+            {
+                fileMutex_.SetAccessControl(mSec);
+            }
+            catch (PlatformNotSupportedException)
+            {
+                // Нет прав доступа Windows (Mono): мьютекс остается доступен только этому процессу.
+            }
         }
 
         public void ClientConnectedHanlder(object sender, EventArgs e)

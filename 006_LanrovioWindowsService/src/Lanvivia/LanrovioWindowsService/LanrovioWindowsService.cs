@@ -25,7 +25,7 @@ namespace Lanvivia.LanrovioWindowsService
         }
         public LanrovioWindowsService()
         {
-
+            InitializeComponent();
         }
 
         /// <summary>
