@@ -186,6 +186,8 @@ namespace Squid.Tests
         {
             Directory.CreateDirectory("/tmp/squidpty");
             var peer = "/tmp/squidpty/peer" + number;
+            File.Delete(peer);
+            File.Delete("/tmp/squidpty/ttyS" + number);
             Run("socat", "pty,raw,echo=0,link=/tmp/squidpty/ttyS" + number + " pty,raw,echo=0,link=" + peer);
             Assert.True(WaitFor(() => File.Exists(peer) && File.Exists("/tmp/squidpty/ttyS" + number)));
             var port = new SerialPort(peer) { Handshake = Handshake.None, ReadTimeout = 5000 };
