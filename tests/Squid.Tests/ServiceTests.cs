@@ -182,19 +182,6 @@ namespace Squid.Tests
             }
         }
 
-        private SerialPort StartPty(int number)
-        {
-            Directory.CreateDirectory("/tmp/squidpty");
-            var peer = "/tmp/squidpty/peer" + number;
-            File.Delete(peer);
-            File.Delete("/tmp/squidpty/ttyS" + number);
-            Run("socat", "pty,raw,echo=0,link=/tmp/squidpty/ttyS" + number + " pty,raw,echo=0,link=" + peer);
-            Assert.True(WaitFor(() => File.Exists(peer) && File.Exists("/tmp/squidpty/ttyS" + number)));
-            var port = new SerialPort(peer) { Handshake = Handshake.None, ReadTimeout = 5000 };
-            port.Open();
-            return port;
-        }
-
         internal static byte[] ReadBytes(Func<byte[], int, int, int> read, int count)
         {
             var data = new byte[count];
@@ -210,9 +197,10 @@ namespace Squid.Tests
         [Fact]
         public void ModbusFrameGoesToTheModemAndItsReplyToThePort()
         {
-            using (var peer = StartPty(3))
+            using (var pty = new PtyPair(3))
             {
-                SaveDevices(15105, "/tmp/squidpty/ttyS3");
+                var peer = pty.Peer;
+                SaveDevices(15105, pty.Port);
                 var service = ServiceDomain.Create();
                 using (var modem = Modem(15105, Client))
                 {
@@ -238,9 +226,9 @@ namespace Squid.Tests
         [Fact]
         public void ModemThatWentAwayIsDropped()
         {
-            using (StartPty(4))
+            using (var pty = new PtyPair(4))
             {
-                SaveDevices(15106, "/tmp/squidpty/ttyS4");
+                SaveDevices(15106, pty.Port);
                 var service = ServiceDomain.Create();
                 using (var modem = Modem(15106, Client))
                 {

@@ -9,15 +9,15 @@ namespace SquidConfigurator2
 {
     public class CommadWriter
     {
-        PCComm.CommunicationManager _manager;
+        CommunicationManager _manager;
         
 
-        public CommadWriter(PCComm.CommunicationManager manager)
+        public CommadWriter(CommunicationManager manager)
         {
             _manager = manager;
         }
 
-        public PCComm.CommunicationManager ComManager
+        public CommunicationManager ComManager
         {
             get { return _manager; }
         }

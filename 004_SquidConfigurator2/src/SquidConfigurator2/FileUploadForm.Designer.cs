@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
-using PCComm;
+using TalveVio;
 
 namespace SquidConfigurator2
 {

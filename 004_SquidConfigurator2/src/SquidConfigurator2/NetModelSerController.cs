@@ -6,6 +6,8 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Microsoft.Win32;
+using OpenFileDialog = System.Windows.Forms.OpenFileDialog;
+using SaveFileDialog = System.Windows.Forms.SaveFileDialog;
 using SquidConfigurator2.model;
 
 namespace SquidConfigurator2
@@ -129,8 +131,8 @@ namespace SquidConfigurator2
             }
             else
             {
-                // Both branches save to the dialog's default file name, not to _openedDocument.
-                Save(save.FileName, networkModel, proxySettings);
+                // Once a document is open, Save writes to it.
+                Save(_openedDocument, networkModel, proxySettings);
             }
         }
         List<object> Load(List<object> modemsModel, ProxySettings proxySettings)

@@ -153,7 +153,7 @@ namespace SquidConfigurator2
             // Throws if the tree is empty; callers must have a server node.
             Node rootNode = treeGX1.Nodes[0];
             Modem mdm = ConvertToModemType(rootNode);
-            mdm.Role = Role.ServerRole;
+            mdm.Role = Role.Server;
             modemsModel.Add(mdm);
             foreach (Node n in rootNode.Nodes)
             {
@@ -162,7 +162,7 @@ namespace SquidConfigurator2
                 if (n.HostedControl == null)
                 {
                     mdm = ConvertToModemType(n);
-                    mdm.Role = Role.ClientRole;
+                    mdm.Role = Role.Client;
                     modemsModel.Add(mdm);
                 }
             }

@@ -14,7 +14,6 @@ using TalveVio;
 using SquidConfigurator2;
 using SquidConfigurator2.ConfigurationView;
 using System.Security.Cryptography.X509Certificates;
-using PCComm;
 using log4net;
 using System.Data.SQLite;
 using SquidConfigurator2.Layout;
@@ -397,14 +396,15 @@ namespace TestTree
 		{
             TabPage tabPage1 = new TabPage("Редактирование конфигурационных файлов");
             SquidConfigurator2.Form1 dbEditor = new SquidConfigurator2.Form1();
-            // A Form must stop being top-level before it can be hosted inside a TabPage. Maximized
-            // makes it fill the page.
+            // A Form must stop being top-level before it can be hosted inside a TabPage. Docking
+            // makes it fill the page; a maximized hosted form lands at the screen corner on Mono.
+            dbEditor.WindowState = FormWindowState.Normal;
             dbEditor.TopLevel = false;
             dbEditor.Parent = tabPage1;
 
             tabNavigation.Controls.Add(tabPage1);
 
-            dbEditor.WindowState = FormWindowState.Maximized;
+            dbEditor.Dock = DockStyle.Fill;
             dbEditor.Show();
 		}
 

@@ -18,7 +18,7 @@ namespace TestTree.model
         /// </summary>
         public List<String> GenerateAtCommands(Modem selectedModem, List<Modem> modemList)
         {
-            if(selectedModem.Role == Role.Primary)
+            if(selectedModem.Role == Role.Server)
             {
                 return GenerateServerCommands(modemList);
             }
@@ -98,7 +98,7 @@ namespace TestTree.model
         {
             // The phone number command comes first, as in the other command lists.
             List<string> comandList = new List<string>() { GenerateCurrentNumberCommand(client.SimCardSettings.TelNumber) };
-            client.Role = Role.Secondary;
+            client.Role = Role.Client;
             comandList.Add(GenerateModemRole(client.Role));
             comandList.Add(GenerateNetworkSettingsCommand(client.NetworkSettings));
             comandList.Add(GenerateServerInfo(server));

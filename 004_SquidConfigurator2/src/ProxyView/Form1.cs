@@ -1,0 +1,64 @@
+using System;
+using System.Windows.Forms;
+
+namespace ProxyView
+{
+    /// <summary>
+    /// Параметры Proxy - сервера: имя, порт и использование.
+    /// </summary>
+    public partial class Form1 : Form
+    {
+        private bool settingsChanged;
+
+        public Form1()
+        {
+            InitializeComponent();
+        }
+
+        public void SetProxyName(string name)
+        {
+            nameTextBox.Text = name;
+            settingsChanged = false;
+        }
+
+        public void SetProxyPort(string port)
+        {
+            portTextBox.Text = port;
+            settingsChanged = false;
+        }
+
+        public void SetProxyEnabled(bool enabled)
+        {
+            useProxyCheckBox.Checked = enabled;
+            settingsChanged = false;
+        }
+
+        public string GetProxyName()
+        {
+            return nameTextBox.Text;
+        }
+
+        public string GetProxyPort()
+        {
+            return portTextBox.Text;
+        }
+
+        public bool IsProxyEnabled()
+        {
+            return useProxyCheckBox.Checked;
+        }
+
+        /// <summary>
+        /// true, если пользователь изменил какое-либо значение.
+        /// </summary>
+        public bool isSettingsChaged()
+        {
+            return settingsChanged;
+        }
+
+        private void valueChanged(object sender, EventArgs e)
+        {
+            settingsChanged = true;
+        }
+    }
+}

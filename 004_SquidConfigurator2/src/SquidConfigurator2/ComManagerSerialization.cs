@@ -1,0 +1,35 @@
+using System.IO;
+using TalveVio;
+
+namespace SquidConfigurator2
+{
+    /// <summary>
+    /// Файл параметров COM-порта.
+    /// </summary>
+    public class ComManagerSerialization
+    {
+        private readonly string fileName;
+
+        public ComManagerSerialization(string fileName)
+        {
+            this.fileName = fileName;
+        }
+
+        public bool IsComSettingsExist()
+        {
+            return File.Exists(fileName);
+        }
+
+        public CommunicationManager Load()
+        {
+            CommunicationManager manager;
+            CommonSerializer.LoadCommunicationSettings(fileName, out manager);
+            return manager;
+        }
+
+        public void Save(CommunicationManager manager)
+        {
+            CommonSerializer.SaveCommunicationSettings(fileName, manager);
+        }
+    }
+}

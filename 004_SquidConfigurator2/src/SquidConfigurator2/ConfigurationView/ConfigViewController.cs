@@ -1,0 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using TalveVio;
+
+namespace SquidConfigurator2.ConfigurationView
+{
+    /// <summary>
+    /// Дерево устройств и окно свойств. Дерево повторяет список устройств в порядке сохранения:
+    /// сервер в корне, под ним COM-порты, под каждым портом клиенты, следующие за ним в списке.
+    /// </summary>
+    public class ConfigViewController
+    {
+        private const int ServerImage = 0;
+        private const int PortImage = 1;
+        private const int ClientImage = 2;
+
+        private readonly BufferedTreeView tree;
+        private readonly PropertyGrid grid;
+        private CommunicationManager commManager;
+
+        public ConfigViewController(BufferedTreeView tree, PropertyGrid grid)
+        {
+            this.tree = tree;
+            this.grid = grid;
+        }
+
+        /// <summary>
+        /// Список устройств в порядке дерева: сервер, порт, его клиенты, следующий порт...
+        /// </summary>
+        public List<object> Devices
+        {
+            get
+            {
+                var devices = new List<object>();
+                AddDevices(tree.Nodes, devices);
+                return devices;
+            }
+        }
+
+        private static void AddDevices(TreeNodeCollection nodes, List<object> devices)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                devices.Add(node.Tag);
+                AddDevices(node.Nodes, devices);
+            }
+        }
+
+        /// <summary>
+        /// Структура по умолчанию: сервер, один порт и один клиент.
+        /// </summary>
+        public void NewProject()
+        {
+            AttachModems(new List<object>
+            {
+                new Modem { Name = "Сервер", Role = Role.Server },
+                new SerialPortModel(),
+                new Modem { Name = "Клиент 1", Role = Role.Client }
+            });
+        }
+
+        /// <summary>
+        /// Показывает список устройств; null (отмененное открытие) ничего не меняет.
+        /// </summary>
+        public void AttachModems(List<object> devices)
+        {
+            if (devices == null)
+            {
+                return;
+            }
+            tree.BeginUpdate();
+            tree.Nodes.Clear();
+            grid.SelectedObject = null;
+            TreeNode server = null;
+            TreeNode port = null;
+            foreach (var device in devices)
+            {
+                if (server == null)
+                {
+                    server = AddNode(tree.Nodes, device, ServerImage);
+                }
+                else if (device is SerialPortModel)
+                {
+                    port = AddNode(server.Nodes, device, PortImage);
+                }
+                else
+                {
+                    AddNode((port ?? server).Nodes, device, ClientImage);
+                }
+            }
+            tree.ExpandAll();
+            tree.EndUpdate();
+        }
+
+        private static TreeNode AddNode(TreeNodeCollection nodes, object device, int image)
+        {
+            var node = new TreeNode(DeviceName(device), image, image) { Tag = device };
+            nodes.Add(node);
+            return node;
+        }
+
+        private static string DeviceName(object device)
+        {
+            var modem = device as Modem;
+            return modem != null ? modem.Name : ((SerialPortModel)device).PortName;
+        }
+
+        /// <summary>
+        /// Добавляет клиента к выбранному порту или к порту выбранного клиента.
+        /// </summary>
+        public void AddClick()
+        {
+            var selected = tree.SelectedNode;
+            if (selected == null)
+            {
+                return;
+            }
+            var port = selected.Tag is SerialPortModel ? selected : selected.Parent;
+            if (port == null || !(port.Tag is SerialPortModel))
+            {
+                return;
+            }
+            var client = new Modem { Name = "Клиент " + Devices.Count(d => d is Modem), Role = Role.Client };
+            tree.SelectedNode = AddNode(port.Nodes, client, ClientImage);
+            port.Expand();
+        }
+
+        /// <summary>
+        /// Удаляет выбранного клиента или порт вместе с его клиентами; сервер не удаляется.
+        /// </summary>
+        public void RemoveClick()
+        {
+            var selected = tree.SelectedNode;
+            if (selected == null || selected.Parent == null)
+            {
+                return;
+            }
+            selected.Remove();
+            SelectionChange(tree.SelectedNode);
+        }
+
+        /// <summary>
+        /// Показывает выбранное устройство в окне свойств, сервер через ServerObjectWrapper.
+        /// </summary>
+        public void SelectionChange(TreeNode node)
+        {
+            if (node == null)
+            {
+                grid.SelectedObject = null;
+            }
+            else if (node.Parent == null)
+            {
+                grid.SelectedObject = new ServerObjectWrapper((Modem)node.Tag);
+            }
+            else
+            {
+                grid.SelectedObject = node.Tag;
+            }
+        }
+
+        /// <summary>
+        /// Правый щелчок выбирает узел под указателем.
+        /// </summary>
+        public void HandleMouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right)
+            {
+                return;
+            }
+            var node = tree.GetNodeAt(e.X, e.Y);
+            if (node != null)
+            {
+                tree.SelectedNode = node;
+            }
+        }
+
+        public void objectPropertyParentChanged(object sender, EventArgs e)
+        {
+            grid.Refresh();
+        }
+
+        /// <summary>
+        /// Переименованное устройство показывает новое имя в дереве.
+        /// </summary>
+        public void objectPropertyPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
+        {
+            if (tree.SelectedNode != null)
+            {
+                tree.SelectedNode.Text = DeviceName(tree.SelectedNode.Tag);
+            }
+        }
+
+        /// <summary>
+        /// Запоминает менеджер COM-порта для команд GSM-маршрутизатору и открывает порт.
+        /// </summary>
+        /// <returns>true, если порт открыт.</returns>
+        public bool AttachCommManager(CommunicationManager manager)
+        {
+            commManager = manager;
+            return commManager.OpenPort();
+        }
+
+        public void DetachCommManager()
+        {
+            if (commManager != null)
+            {
+                commManager.ClosePort();
+                commManager = null;
+            }
+        }
+    }
+}

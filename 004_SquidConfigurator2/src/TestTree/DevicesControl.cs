@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace TestTree
+{
+  /// <summary>
+  /// Опрашиваемые устройства модема в узле дерева.
+  /// </summary>
+  public partial class DevicesControl : UserControl
+  {
+    public DevicesControl()
+    {
+      InitializeComponent();
+    }
+
+    public List<string> GetConectedDevices()
+    {
+      return devicesTextBox.Text.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
+    }
+
+    public void SetConectedDevices(List<string> devices)
+    {
+      devicesTextBox.Text = string.Join(",", devices.ToArray());
+    }
+  }
+}

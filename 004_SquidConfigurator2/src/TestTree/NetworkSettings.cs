@@ -1,0 +1,33 @@
+using System.Windows.Forms;
+
+namespace TestTree
+{
+  /// <summary>
+  /// Настройка мобильного Интернета модема в узле дерева.
+  /// </summary>
+  public partial class NetworkSettings : UserControl
+  {
+    public NetworkSettings()
+    {
+      InitializeComponent();
+    }
+
+    public string APN
+    {
+      get { return apnTextBox.Text; }
+      set { apnTextBox.Text = value; }
+    }
+
+    public string Login
+    {
+      get { return loginTextBox.Text; }
+      set { loginTextBox.Text = value; }
+    }
+
+    public string Password
+    {
+      get { return passwordTextBox.Text; }
+      set { passwordTextBox.Text = value; }
+    }
+  }
+}
