@@ -18,13 +18,13 @@ namespace Squid.Tests
     /// The configurator's main window in a folder of its own (it keeps its files in the working
     /// folder), driven through its own handlers.
     /// </summary>
-    public class ConfiguratorTests : IDisposable
+    public abstract class FormTests : IDisposable
     {
-        private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
+        protected readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
         private readonly string oldDir = Environment.CurrentDirectory;
         private readonly List<Form> forms = new List<Form>();
 
-        public ConfiguratorTests()
+        protected FormTests()
         {
             Environment.CurrentDirectory = dir;
         }
@@ -68,17 +68,21 @@ namespace Squid.Tests
             Tree(form).SelectedNode = Nodes(Tree(form).Nodes).First(n => n.Text == text);
         }
 
-        private static string Status(SquidConfiguratorForm form)
+    }
+
+    public class ConfiguratorTests : FormTests
+    {
+        internal static string Status(SquidConfiguratorForm form)
         {
             return Gui.Get<ToolStripStatusLabel>(form, "stripInfoLabel").Text;
         }
 
-        private static object LastPath()
+        internal static object LastPath()
         {
             return Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\Lanvivia\\SquidConfigurator2", "lastPath", null);
         }
 
-        private static List<object> Load(string file)
+        internal static List<object> Load(string file)
         {
             List<object> list = null;
             ProxySettings proxy = null;

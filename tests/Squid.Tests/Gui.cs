@@ -32,12 +32,12 @@ namespace Squid.Tests
 
         /// <summary>
         /// Runs an action that opens modal dialogs, answering each with the next answer: a file
-        /// name or "Cancel" for a file dialog, or a button text. Returns the texts of the dialogs
-        /// answered.
+        /// name or "Cancel" for a file dialog, a button text, or an action on the dialog. Returns
+        /// the texts of the dialogs answered.
         /// </summary>
-        public static List<string> Answer(Action action, params string[] answers)
+        public static List<string> Answer(Action action, params object[] answers)
         {
-            var pending = new Queue<string>(answers);
+            var pending = new Queue<object>(answers);
             var seen = new List<string>();
             var timer = new Timer { Interval = 100 };
             Form last = null;
@@ -50,8 +50,14 @@ namespace Squid.Tests
                 last = dialog;
                 if (dialog == null || pending.Count == 0 || ticks < 3)
                     return;
-                var answer = pending.Dequeue();
+                var next = pending.Dequeue();
                 seen.Add(dialog.Text + ": " + string.Join(" ", All(dialog).OfType<Label>().Select(l => l.Text)));
+                if (next is Action<Form>)
+                {
+                    ((Action<Form>)next)(dialog);
+                    return;
+                }
+                var answer = (string)next;
                 var fileDialog = dialog.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(dialog) as FileDialog;
                 if (fileDialog != null)
                 {

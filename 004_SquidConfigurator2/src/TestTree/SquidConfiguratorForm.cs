@@ -128,6 +128,7 @@ namespace TestTree
 				CommonSerializer.LoadData(_autoSaveFileName, 
 					ref  deviceList,
 					ref settings);
+				proxySettings = ProxyInterfaceAdaptor.Convert(settings);
 
 				if (deviceList.Count > 0)
 				{
@@ -369,6 +370,11 @@ namespace TestTree
         //печать
 		private void printButton_Click(object sender, EventArgs e)
 		{
+			printinDlg.Document = new CNetworkPrinting(configurationController_.Devices.OfType<TalveVio.Modem>().ToList());
+			if (printinDlg.ShowDialog() == DialogResult.OK)
+			{
+				printinDlg.Document.Print();
+			}
         }
 
 		private void configurationView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
@@ -710,6 +716,7 @@ namespace TestTree
 			this.toolStripSeparator4 = new System.Windows.Forms.ToolStripSeparator();
 			this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
+			this.printButton = new System.Windows.Forms.ToolStripButton();
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.tabNavigation = new System.Windows.Forms.TabControl();
 			Configuration = new System.Windows.Forms.TabPage();
@@ -820,7 +827,8 @@ namespace TestTree
             this.toolRemove,
             this.toolStripSeparator4,
             this.toolStripButton1,
-            this.toolStripButton2});
+            this.toolStripButton2,
+            this.printButton});
 			this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 			this.toolStrip1.Name = "toolStrip1";
 			this.toolStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
@@ -910,8 +918,23 @@ namespace TestTree
 			// 
 			// toolStripButton2
 			// 
+			this.toolStripButton2.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.toolStripButton2.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton2.Image")));
+			this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.toolStripButton2.Name = "toolStripButton2";
-			this.toolStripButton2.Size = new System.Drawing.Size(23, 38);
+			this.toolStripButton2.Size = new System.Drawing.Size(36, 38);
+			this.toolStripButton2.Text = "Настройки Proxy - сервера";
+			this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
+			// 
+			// printButton
+			// 
+			this.printButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.printButton.Image = ((System.Drawing.Image)(resources.GetObject("printButton.Image")));
+			this.printButton.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.printButton.Name = "printButton";
+			this.printButton.Size = new System.Drawing.Size(36, 38);
+			this.printButton.Text = "Печать параметров модемов";
+			this.printButton.Click += new System.EventHandler(this.printButton_Click);
 			// 
 			// tableLayoutPanel1
 			// 
@@ -1125,6 +1148,7 @@ namespace TestTree
         
         private ToolStripButton toolStripButton1;
         private ToolStripButton toolStripButton2;
+        private ToolStripButton printButton;
         
         private TabPage Layout;
         private System.Windows.Forms.ImageList configViewImageList;
