@@ -157,7 +157,9 @@ namespace SquidConfigurator2
         private void showUser(UserBase ub)
         {
             int j = 0;
-            // Clearing the columns also drops every row, so the grid starts empty.
+            // Clearing the columns also drops every row, so the grid starts empty. The rows go
+            // first: Mono fails to move the current cell when columns vanish under it.
+            this.dataGridView1.Rows.Clear();
             this.dataGridView1.Columns.Clear();
             // Both handlers are removed before one is added, so switching list types never leaves
             // two handlers attached; removing one that is not attached does nothing.
@@ -205,11 +207,14 @@ namespace SquidConfigurator2
 
             // Sized after the rows are added so widths fit the loaded content.
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-            this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
+            // Mono refuses to size the row headers of a grid without rows.
+            if (this.dataGridView1.Rows.Count > 0)
+                this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
         }
 
         private void showChanelBase(ChanelBase chanelBase)
         {
+            this.dataGridView1.Rows.Clear();
             this.dataGridView1.Columns.Clear();
             this.dataGridView1.EditingControlShowing -= new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowingUser);
             this.dataGridView1.EditingControlShowing -= new DataGridViewEditingControlShowingEventHandler(this.dataGridView1_EditingControlShowing);
@@ -331,7 +336,9 @@ namespace SquidConfigurator2
             }
 
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
-            this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
+            // Mono refuses to size the row headers of a grid without rows.
+            if (this.dataGridView1.Rows.Count > 0)
+                this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
         }
 
         /// <summary>
