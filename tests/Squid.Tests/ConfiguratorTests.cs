@@ -29,7 +29,7 @@ namespace Squid.Tests
             Environment.CurrentDirectory = dir;
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             forms.ForEach(f => f.Dispose());
             Environment.CurrentDirectory = oldDir;

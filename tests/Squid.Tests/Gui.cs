@@ -51,10 +51,12 @@ namespace Squid.Tests
                 if (dialog == null || pending.Count == 0 || ticks < 3)
                     return;
                 var next = pending.Dequeue();
-                seen.Add(dialog.Text + ": " + string.Join(" ", All(dialog).OfType<Label>().Select(l => l.Text)));
+                var message = dialog.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                seen.Add(dialog.Text + ": " + (message != null ? message.GetValue(dialog) : string.Join(" ", All(dialog).OfType<Label>().Select(l => l.Text))));
                 if (next is Action<Form>)
                 {
-                    ((Action<Form>)next)(dialog);
+                    // Run after this tick, so the timer answers the dialogs the action opens.
+                    dialog.BeginInvoke(new Action(() => ((Action<Form>)next)(dialog)));
                     return;
                 }
                 var answer = (string)next;
@@ -107,9 +109,10 @@ namespace Squid.Tests
     {
         public readonly string Port;
         public readonly System.IO.Ports.SerialPort Peer;
+        public readonly string PeerPath;
         private readonly System.Diagnostics.Process socat;
 
-        public PtyPair(int number)
+        public PtyPair(int number, bool openPeer = true)
         {
             System.IO.Directory.CreateDirectory("/tmp/squidpty");
             Port = "/tmp/squidpty/ttyS" + number;
@@ -119,13 +122,16 @@ namespace Squid.Tests
             socat = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("socat",
                 "pty,raw,echo=0,link=" + Port + " pty,raw,echo=0,link=" + peer) { UseShellExecute = false });
             Xunit.Assert.True(ServiceTests.WaitFor(() => System.IO.File.Exists(peer) && System.IO.File.Exists(Port)));
+            PeerPath = peer;
+            if (!openPeer)
+                return;
             Peer = new System.IO.Ports.SerialPort(peer) { Handshake = System.IO.Ports.Handshake.None, ReadTimeout = 5000 };
             Peer.Open();
         }
 
         public void Dispose()
         {
-            Peer.Close();
+            Peer?.Close();
             socat.Kill();
         }
     }

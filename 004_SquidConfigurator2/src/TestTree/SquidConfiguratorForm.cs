@@ -76,6 +76,8 @@ namespace TestTree
 
 			nodesManager = new NodesManager(this,treeGX1);
 
+			graphManager = new GraphManager(listView1, tagList, zedGraphControl1);
+
 
 			//initialize controller
 			configurationController_ = new ConfigViewController(configurationView, objectProperty);
@@ -573,6 +575,11 @@ namespace TestTree
 
 		private void OnDbListChanged(object sender, EventArgs ea)
 		{
+			listView1.Items.Clear();
+			foreach (var name in dbManager.DataBaseList)
+			{
+				listView1.Items.Add(name);
+			}
 		}
 
 		private void btnCreateBase_Click(object sender, EventArgs e)
@@ -590,13 +597,30 @@ namespace TestTree
 				}
 				catch (Exception ex)
 				{
-					System.Windows.MessageBox.Show(string.Format(" Ошибка при создании базы : {0}", ex.Message));
+					MessageBox.Show(string.Format(" Ошибка при создании базы : {0}", ex.Message));
 				}
 			}
 		}
 
 		private void buttonImport_Click(object sender, EventArgs e)
 		{
+			if (listView1.CheckedItems.Count == 0)
+			{
+				return;
+			}
+			OpenFileDialog dialog = new OpenFileDialog();
+			if (dialog.ShowDialog() == DialogResult.OK)
+			{
+				try
+				{
+					dbManager.ImportData(listView1.CheckedItems[0].Text, dialog.FileName);
+				}
+				catch (Exception ex)
+				{
+					MessageBox.Show(string.Format(" Ошибка при импорте данных : {0}", ex.Message));
+				}
+				graphManager.OnItemCheck();
+			}
 		}
 
 		
@@ -630,7 +654,7 @@ namespace TestTree
 			// TagSet null means no tag configuration is loaded, so there is nothing to export.
 			if (graphManager.TagSet == null)
 			{
-				System.Windows.MessageBox.Show("Конфигурация тегов отсутсвует");
+				MessageBox.Show("Конфигурация тегов отсутсвует");
 				return;
 
 
@@ -717,10 +741,18 @@ namespace TestTree
 			this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButton2 = new System.Windows.Forms.ToolStripButton();
 			this.printButton = new System.Windows.Forms.ToolStripButton();
+			this.dateTimeBtn = new System.Windows.Forms.ToolStripButton();
 			this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
 			this.tabNavigation = new System.Windows.Forms.TabControl();
 			Configuration = new System.Windows.Forms.TabPage();
 			this.ServiceManagerTab = new System.Windows.Forms.TabPage();
+			this.DataBaseTab = new System.Windows.Forms.TabPage();
+			this.listView1 = new System.Windows.Forms.ListView();
+			this.tagList = new System.Windows.Forms.CheckedListBox();
+			this.zedGraphControl1 = new ZedGraph.ZedGraphControl();
+			this.btnCreateBase = new System.Windows.Forms.Button();
+			this.buttonImport = new System.Windows.Forms.Button();
+			this.btnSaveToExcel = new System.Windows.Forms.Button();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.statusText = new System.Windows.Forms.TextBox();
 			this.buttonServiceStop = new System.Windows.Forms.Button();
@@ -741,6 +773,7 @@ namespace TestTree
 			this.tableLayoutPanel1.SuspendLayout();
 			this.tabNavigation.SuspendLayout();
 			this.ServiceManagerTab.SuspendLayout();
+			this.DataBaseTab.SuspendLayout();
 			this.groupBox2.SuspendLayout();
 			this.groupBox1.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.clientList)).BeginInit();
@@ -828,7 +861,8 @@ namespace TestTree
             this.toolStripSeparator4,
             this.toolStripButton1,
             this.toolStripButton2,
-            this.printButton});
+            this.printButton,
+            this.dateTimeBtn});
 			this.toolStrip1.Location = new System.Drawing.Point(0, 0);
 			this.toolStrip1.Name = "toolStrip1";
 			this.toolStrip1.RenderMode = System.Windows.Forms.ToolStripRenderMode.Professional;
@@ -936,6 +970,16 @@ namespace TestTree
 			this.printButton.Text = "Печать параметров модемов";
 			this.printButton.Click += new System.EventHandler(this.printButton_Click);
 			// 
+			// dateTimeBtn
+			// 
+			this.dateTimeBtn.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+			this.dateTimeBtn.Image = ((System.Drawing.Image)(resources.GetObject("dateTimeBtn.Image")));
+			this.dateTimeBtn.ImageTransparentColor = System.Drawing.Color.Magenta;
+			this.dateTimeBtn.Name = "dateTimeBtn";
+			this.dateTimeBtn.Size = new System.Drawing.Size(36, 38);
+			this.dateTimeBtn.Text = "Установка даты и времени GSM-маршрутизатора";
+			this.dateTimeBtn.Click += new System.EventHandler(this.dateTimeBtn_Click);
+			// 
 			// tableLayoutPanel1
 			// 
 			this.tableLayoutPanel1.ColumnCount = 1;
@@ -960,6 +1004,7 @@ namespace TestTree
             | System.Windows.Forms.AnchorStyles.Right)));
 			this.tabNavigation.Controls.Add(Configuration);
 			this.tabNavigation.Controls.Add(this.ServiceManagerTab);
+			this.tabNavigation.Controls.Add(this.DataBaseTab);
 			this.tabNavigation.Location = new System.Drawing.Point(3, 44);
 			this.tabNavigation.Name = "tabNavigation";
 			this.tabNavigation.SelectedIndex = 0;
@@ -981,6 +1026,79 @@ namespace TestTree
 			this.ServiceManagerTab.Click += new System.EventHandler(this.ServiceManagerTab_Click);
 			this.ServiceManagerTab.Enter += new System.EventHandler(this.ServiceManagerTab_Enter);
 			this.ServiceManagerTab.Leave += new System.EventHandler(this.ServiceManagerTab_Leave);
+			// 
+			// DataBaseTab
+			// 
+			this.DataBaseTab.Controls.Add(this.listView1);
+			this.DataBaseTab.Controls.Add(this.tagList);
+			this.DataBaseTab.Controls.Add(this.zedGraphControl1);
+			this.DataBaseTab.Controls.Add(this.btnCreateBase);
+			this.DataBaseTab.Controls.Add(this.buttonImport);
+			this.DataBaseTab.Controls.Add(this.btnSaveToExcel);
+			this.DataBaseTab.Location = new System.Drawing.Point(4, 22);
+			this.DataBaseTab.Name = "DataBaseTab";
+			this.DataBaseTab.Padding = new System.Windows.Forms.Padding(3);
+			this.DataBaseTab.Size = new System.Drawing.Size(763, 434);
+			this.DataBaseTab.TabIndex = 2;
+			this.DataBaseTab.Text = "База данных";
+			this.DataBaseTab.UseVisualStyleBackColor = true;
+			// 
+			// listView1
+			// 
+			this.listView1.CheckBoxes = true;
+			this.listView1.Location = new System.Drawing.Point(6, 6);
+			this.listView1.Name = "listView1";
+			this.listView1.Size = new System.Drawing.Size(180, 180);
+			this.listView1.TabIndex = 0;
+			this.listView1.View = System.Windows.Forms.View.List;
+			this.listView1.ItemChecked += new System.Windows.Forms.ItemCheckedEventHandler(this.listView1_ItemChecked);
+			// 
+			// tagList
+			// 
+			this.tagList.Location = new System.Drawing.Point(6, 192);
+			this.tagList.Name = "tagList";
+			this.tagList.Size = new System.Drawing.Size(180, 199);
+			this.tagList.TabIndex = 1;
+			this.tagList.ItemCheck += new System.Windows.Forms.ItemCheckEventHandler(this.tagList_ItemCheck);
+			this.tagList.SelectedValueChanged += new System.EventHandler(this.tagList_SelectedValueChanged);
+			// 
+			// zedGraphControl1
+			// 
+			this.zedGraphControl1.Location = new System.Drawing.Point(192, 6);
+			this.zedGraphControl1.Name = "zedGraphControl1";
+			this.zedGraphControl1.Size = new System.Drawing.Size(565, 385);
+			this.zedGraphControl1.TabIndex = 2;
+			this.zedGraphControl1.Load += new System.EventHandler(this.zedGraphControl1_Load);
+			// 
+			// btnCreateBase
+			// 
+			this.btnCreateBase.Location = new System.Drawing.Point(6, 400);
+			this.btnCreateBase.Name = "btnCreateBase";
+			this.btnCreateBase.Size = new System.Drawing.Size(120, 23);
+			this.btnCreateBase.TabIndex = 3;
+			this.btnCreateBase.Text = "Создать базу";
+			this.btnCreateBase.UseVisualStyleBackColor = true;
+			this.btnCreateBase.Click += new System.EventHandler(this.btnCreateBase_Click);
+			// 
+			// buttonImport
+			// 
+			this.buttonImport.Location = new System.Drawing.Point(132, 400);
+			this.buttonImport.Name = "buttonImport";
+			this.buttonImport.Size = new System.Drawing.Size(120, 23);
+			this.buttonImport.TabIndex = 4;
+			this.buttonImport.Text = "Импорт данных";
+			this.buttonImport.UseVisualStyleBackColor = true;
+			this.buttonImport.Click += new System.EventHandler(this.buttonImport_Click);
+			// 
+			// btnSaveToExcel
+			// 
+			this.btnSaveToExcel.Location = new System.Drawing.Point(258, 400);
+			this.btnSaveToExcel.Name = "btnSaveToExcel";
+			this.btnSaveToExcel.Size = new System.Drawing.Size(120, 23);
+			this.btnSaveToExcel.TabIndex = 5;
+			this.btnSaveToExcel.Text = "Экспорт в Excel";
+			this.btnSaveToExcel.UseVisualStyleBackColor = true;
+			this.btnSaveToExcel.Click += new System.EventHandler(this.btnSaveToExcel_Click);
 			// 
 			// groupBox2
 			// 
@@ -1090,6 +1208,7 @@ namespace TestTree
 			this.tableLayoutPanel1.PerformLayout();
 			this.tabNavigation.ResumeLayout(false);
 			this.ServiceManagerTab.ResumeLayout(false);
+			this.DataBaseTab.ResumeLayout(false);
 			this.groupBox2.ResumeLayout(false);
 			this.groupBox2.PerformLayout();
 			this.groupBox1.ResumeLayout(false);
@@ -1149,6 +1268,7 @@ namespace TestTree
         private ToolStripButton toolStripButton1;
         private ToolStripButton toolStripButton2;
         private ToolStripButton printButton;
+        private ToolStripButton dateTimeBtn;
         
         private TabPage Layout;
         private System.Windows.Forms.ImageList configViewImageList;
@@ -1165,6 +1285,13 @@ namespace TestTree
 	    private Button buttonServiceStart;
 	    private GroupBox groupBox1;
 	    private DataGridView clientList;
+	    private TabPage DataBaseTab;
+	    private ListView listView1;
+	    private CheckedListBox tagList;
+	    private ZedGraph.ZedGraphControl zedGraphControl1;
+	    private Button btnCreateBase;
+	    private Button buttonImport;
+	    private Button btnSaveToExcel;
         #endregion
     }
 }

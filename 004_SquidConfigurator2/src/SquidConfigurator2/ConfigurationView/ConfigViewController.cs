@@ -18,12 +18,27 @@ namespace SquidConfigurator2.ConfigurationView
 
         private readonly BufferedTreeView tree;
         private readonly PropertyGrid grid;
+        private readonly ContextMenuStrip clientMenu = new ContextMenuStrip();
         private CommunicationManager commManager;
 
         public ConfigViewController(BufferedTreeView tree, PropertyGrid grid)
         {
             this.tree = tree;
             this.grid = grid;
+            // Команды GSM-маршрутизатору клиента через подключенный COM-порт.
+            clientMenu.Items.Add("Записать настройки в модем", null, (s, e) => Writer().WriteSettings((Modem)Devices[0], SelectedModem()));
+            clientMenu.Items.Add("Калибровка", null, (s, e) => new CalibrationForm { Writer = Writer(), Modem = SelectedModem() }.ShowDialog());
+            clientMenu.Items.Add("Загрузка файла", null, (s, e) => new FileUploadForm(Writer()).ShowDialog());
+        }
+
+        private CommadWriter Writer()
+        {
+            return new CommadWriter(commManager);
+        }
+
+        private Modem SelectedModem()
+        {
+            return (Modem)tree.SelectedNode.Tag;
         }
 
         /// <summary>
@@ -161,7 +176,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Правый щелчок выбирает узел под указателем.
+        /// Правый щелчок выбирает узел под указателем; на клиенте открывает меню команд.
         /// </summary>
         public void HandleMouseUp(object sender, MouseEventArgs e)
         {
@@ -173,6 +188,14 @@ namespace SquidConfigurator2.ConfigurationView
             if (node != null)
             {
                 tree.SelectedNode = node;
+            }
+            if (node != null && node.Parent != null && node.Tag is Modem)
+            {
+                foreach (ToolStripItem item in clientMenu.Items)
+                {
+                    item.Enabled = commManager != null;
+                }
+                clientMenu.Show(tree, e.Location);
             }
         }
 
