@@ -54,6 +54,13 @@ namespace SquidConfigurator2
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
+            // Mono's print surface takes these 1/100-inch units as points, and keeps one Graphics
+            // for all pages; scale each page back.
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                e.Graphics.ResetTransform();
+                e.Graphics.ScaleTransform(0.72f, 0.72f);
+            }
             int nLeft, nTop;
             Rectangle recBounds = new Rectangle();
 
