@@ -54,10 +54,11 @@ namespace SquidConfigurator2
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
-            // Mono's print surface takes these 1/100-inch units as points, and keeps one Graphics
-            // for all pages; scale each page back.
+            // Mono's print surface places text in points but shapes in 1/100 inch, and keeps one
+            // Graphics for all pages; draw all in points and scale each page back.
             if (Type.GetType("Mono.Runtime") != null)
             {
+                e.Graphics.PageUnit = GraphicsUnit.Point;
                 e.Graphics.ResetTransform();
                 e.Graphics.ScaleTransform(0.72f, 0.72f);
             }
@@ -217,7 +218,7 @@ namespace SquidConfigurator2
                             s_params += "порт: " + mModemsModel[i].ServerPort;
                         }
                         
-                        e.Graphics.DrawString(s_params, mPrintFont, Brushes.Black, recBounds);
+                        e.Graphics.DrawString(s_params.Replace("\n\r", "\n"), mPrintFont, Brushes.Black, recBounds);
                     }
                     nLeft += m_nColBounds[j];
 
