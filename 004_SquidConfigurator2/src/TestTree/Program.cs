@@ -9,6 +9,7 @@ namespace TestTree
         private static void Main()
         {
             Application.EnableVisualStyles();
+            Application.ThreadException += (sender, e) => MessageBox.Show(e.Exception.Message);
             Application.Run(new SquidConfiguratorForm());
         }
     }
