@@ -130,12 +130,13 @@ namespace Squid.Tests
             Load(file);
             Assert.Equal(new[] { "user 1: 1;+380501111111;прием/отправка", "user 2: 2;+380502222222;отправка" }, Rows());
             Choose(1, 2, 1);
+            Type(1, 1, "+380507654321");
             Gui.Click(editor, "btnAdd_Click");
             Remove(0);
 
             var saved = new UserBase();
             saved.Load(Save());
-            Assert.Equal(new[] { "2;+380502222222;1", "2;+380501234567;0" }, saved._userList.Select(u => u.userID + ";" + u.userTelNo + ";" + u.userMode));
+            Assert.Equal(new[] { "2;+380507654321;1", "2;+380501234567;0" }, saved._userList.Select(u => u.userID + ";" + u.userTelNo + ";" + u.userMode));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 
 
@@ -19,6 +20,12 @@ namespace SquidConfigurator2
             // Set the value of the editing control to the current cell value.
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             MaskedTextBoxEditingControl ctl = DataGridView.EditingControl as MaskedTextBoxEditingControl;
+            // Mono's text box cell puts its own editor in place of EditType's; the masked one goes back.
+            if (ctl == null)
+            {
+                ctl = new MaskedTextBoxEditingControl();
+                typeof(DataGridView).GetProperty("EditingControlInternal", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DataGridView, ctl);
+            }
             // The mask allows an optional leading sign or digit followed by twelve required
             // digits.
             ctl.Mask = "#000000000000";

@@ -83,7 +83,8 @@ namespace SquidConfigurator2
         // IDataGridViewEditingControl.PrepareEditingControlForEdit method.
         public void PrepareEditingControlForEdit(bool selectAll)
         {
-            // No preparation needs to be done.
+            // Mono's grid leaves focusing the editor to the editor itself.
+            this.Focus();
         }
         // Implements the IDataGridViewEditingControl
         // .RepositionEditingControlOnValueChange property.
@@ -133,10 +134,12 @@ namespace SquidConfigurator2
         {
             // Notify the DataGridView that the contents of the cell has changed.
             valueChanged = true;
-            // Marks the cell dirty so the grid commits the edit; this assumes the control is
-            // already attached to a grid, since EditingControlDataGridView is dereferenced
-            // directly.
-            this.EditingControlDataGridView.NotifyCurrentCellDirty(true);
+            // Marks the cell dirty so the grid commits the edit; skipped while the control is
+            // not yet attached to a grid (setting Mask in the constructor raises TextChanged).
+            if (this.EditingControlDataGridView != null)
+            {
+                this.EditingControlDataGridView.NotifyCurrentCellDirty(true);
+            }
             base.OnTextChanged(e);
         }
     }
