@@ -109,6 +109,7 @@ namespace Squid.Tests
             Assert.Equal(new[] { 7, 12 }, managers.Select(m => m.ComPortNumber));
             Assert.Equal(new[] { "9600", "115200" }, managers.Select(m => m.BaudRate));
             Assert.Equal(new[] { "None", "RequestToSend" }, managers.Select(m => m.FowControl));
+            Assert.Equal(new[] { "Even", "None" }, managers.Select(m => m.Parity));
             Assert.Equal(2, managers[0].PortAddressByteNumber);
         }
     }

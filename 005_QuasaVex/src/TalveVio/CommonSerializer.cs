@@ -119,6 +119,7 @@ namespace TalveVio
                     BaudRate = port.PortSpeed.ToString(CultureInfo.InvariantCulture),
                     PortName = port.PortName,
                     FowControl = port.PortFlowControl.ToString(),
+                    Parity = port.PortParity.ToString(),
                     StopBits = port.PortStopBits.ToString(),
                     DataBits = port.PortDataBits.ToString(CultureInfo.InvariantCulture),
                     PortAddressByteNumber = port.PortAddressByteNumber,
