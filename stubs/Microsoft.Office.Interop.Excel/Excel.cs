@@ -16,9 +16,7 @@ namespace Microsoft.Office.Interop.Excel
 
     public enum XlSaveAsAccessMode
     {
-        xlNoChange = 1,
-        xlShared = 2,
-        xlExclusive = 3
+        xlShared = 2
     }
 
     public interface Application
@@ -101,7 +99,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>
         /// A range given as "A1" or "A1:B5"; its top-left cell is where values go.
         /// </summary>
-        public Range get_Range(object cell1, object cell2 = null)
+        public Range get_Range(object cell1)
         {
             var match = Regex.Match(((string)cell1).Split(':')[0], @"^([A-Z]+)(\d+)$");
             int column = match.Groups[1].Value.Aggregate(0, (n, c) => n * 26 + c - 'A' + 1);

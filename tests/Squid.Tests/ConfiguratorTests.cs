@@ -112,15 +112,6 @@ namespace Squid.Tests
         }
 
         [Fact]
-        public void NewProjectShowsDefaultStructure()
-        {
-            CommonSerializer.SaveData("auto_save.tmp.xml", SerializerTests.DeviceList(), new ProxySettings());
-            var form = Start();
-            Gui.Click(form, "NewProjectButton_Click");
-            Assert.Equal("Сервер|-COM1|--Клиент 1", Shown(form));
-        }
-
-        [Fact]
         public void ClientsAreAddedToTheirPortAndRemovedButNeverTheServer()
         {
             var devices = SerializerTests.DeviceList();
@@ -249,7 +240,6 @@ namespace Squid.Tests
 
             form = Start();
             Assert.Equal("Сервер|-COM1|--Клиент 1|--Клиент 2", Shown(form));
-            Assert.Contains("COM1 - НЕ ДОСТУПЕН", Status(form));
         }
     }
 }

@@ -45,7 +45,6 @@ namespace Squid.Tests
             Gui.Answer(() => Gui.Click(form, "toolStripButton2_Click"), SetProxy("other", "1", false));
             Gui.Answer(() => Gui.Click(form, "OpenFileButton_Click"), file);
             Assert.Equal("proxy.local:3128:True", ShownProxy(form));
-            Assert.Equal("proxy.local:3128:True", ShownProxy(form));
 
             form.Close();
             Assert.Equal("proxy.local:3128:True", ShownProxy(Start()));

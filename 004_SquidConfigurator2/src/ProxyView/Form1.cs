@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace ProxyView
 {
     /// <summary>
-    /// Параметры Proxy - сервера: имя, порт и использование.
+    /// Proxy server settings: name, port and whether it is used.
     /// </summary>
     public partial class Form1 : Form
     {
@@ -49,7 +49,7 @@ namespace ProxyView
         }
 
         /// <summary>
-        /// true, если пользователь изменил какое-либо значение.
+        /// true if the user changed any value.
         /// </summary>
         public bool isSettingsChaged()
         {

@@ -1,7 +1,7 @@
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// Канал (тег) GSM-маршрутизатора; ChanelBase пишет и читает его поля в упакованном файле.
+    /// A GSM router channel (tag); ChanelBase writes and reads its fields in the packed file.
     /// </summary>
     public struct ChanelDat
     {

@@ -4,7 +4,7 @@ using TalveVio;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// Файл параметров COM-порта.
+    /// COM port settings file.
     /// </summary>
     public class ComManagerSerialization
     {

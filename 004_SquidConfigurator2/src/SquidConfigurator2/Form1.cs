@@ -209,7 +209,9 @@ namespace SquidConfigurator2
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             // Mono refuses to size the row headers of a grid without rows.
             if (this.dataGridView1.Rows.Count > 0)
+            {
                 this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
+            }
         }
 
         private void showChanelBase(ChanelBase chanelBase)
@@ -338,7 +340,9 @@ namespace SquidConfigurator2
             this.dataGridView1.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
             // Mono refuses to size the row headers of a grid without rows.
             if (this.dataGridView1.Rows.Count > 0)
+            {
                 this.dataGridView1.AutoResizeRowHeadersWidth(DataGridViewRowHeadersWidthSizeMode.AutoSizeToAllHeaders);
+            }
         }
 
         /// <summary>

@@ -8,7 +8,7 @@ using ZedGraph;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// График истории отмеченной базы: по кривой во времени на каждый отмеченный тег.
+    /// History graph of the checked database: one curve over time per checked tag.
     /// </summary>
     class GraphManager
     {
@@ -26,7 +26,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Конфигурация тегов отмеченной базы, null пока база не отмечена.
+        /// Tag configuration of the checked database, null while none is checked.
         /// </summary>
         public ChanelBase TagSet { get; private set; }
 
@@ -35,7 +35,7 @@ namespace SquidConfigurator2
         public string DataFilename { get; private set; }
 
         /// <summary>
-        /// Отметка еще не сделана, пока идет событие ItemCheck, поэтому график строится после него.
+        /// The check is not yet made during ItemCheck, so the graph is built after it.
         /// </summary>
         public void OnItemCheck()
         {

@@ -6,7 +6,7 @@ using System.Linq;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// История измерений одной базы: время первой записи, период и значения каждого тега.
+    /// Measurement history of one database: first record's time, period and each tag's values.
     /// </summary>
     class HistoryDataWrapper
     {
@@ -15,7 +15,7 @@ namespace SquidConfigurator2
         public DateTime DataTimeStamp { get; private set; }
 
         /// <summary>
-        /// Секунды между первыми двумя записями, 0 если записей меньше двух.
+        /// Seconds between the first two records, 0 with fewer than two records.
         /// </summary>
         public int Period { get; private set; }
 
@@ -44,7 +44,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Даты в том виде, в каком их пишет DataBaseManager.ImportData.
+        /// Dates in the form DataBaseManager.ImportData writes them.
         /// </summary>
         public static DateTime ParseDate(string date)
         {
@@ -57,7 +57,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Значения тега i в порядке записей.
+        /// Values of tag i in record order.
         /// </summary>
         public float[] GetItemData(int i)
         {

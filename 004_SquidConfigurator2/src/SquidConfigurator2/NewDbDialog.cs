@@ -4,7 +4,7 @@ using System.Windows.Forms;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// Новая база: имя и файл конфигурации тегов, из которого она создается.
+    /// New database: its name and the tag configuration file it is created from.
     /// </summary>
     public partial class NewDbDialog : Form
     {

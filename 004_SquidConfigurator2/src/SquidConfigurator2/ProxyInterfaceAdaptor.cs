@@ -1,7 +1,7 @@
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// Преобразует параметры Proxy между моделью конфигуратора и TalveVio.
+    /// Converts proxy settings between the configurator's model and TalveVio.
     /// </summary>
     public static class ProxyInterfaceAdaptor
     {

@@ -6,7 +6,7 @@ using System.Linq;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// База истории измерений в файле SQLite: таблица с колонкой даты и колонкой REAL на тег.
+    /// Measurement history database in an SQLite file: a table with a date column and a REAL column per tag.
     /// </summary>
     class SQLiteBaseWrapper
     {
@@ -46,7 +46,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Имена колонок таблицы.
+        /// Names of the table's columns.
         /// </summary>
         public List<string> GetColumnsDescription(string table)
         {
@@ -58,7 +58,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Все записи таблицы в порядке добавления: дата и значения тегов.
+        /// All records of the table in insertion order: date and tag values.
         /// </summary>
         public List<KeyValuePair<string, float[]>> ReadRecords(string table)
         {

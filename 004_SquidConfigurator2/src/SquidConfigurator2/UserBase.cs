@@ -5,7 +5,7 @@ using System.Windows.Forms;
 namespace SquidConfigurator2
 {
     /// <summary>
-    /// Получатель сообщений GSM-маршрутизатора.
+    /// A recipient of the GSM router's messages.
     /// </summary>
     public struct UserDat
     {
@@ -15,15 +15,15 @@ namespace SquidConfigurator2
     }
 
     /// <summary>
-    /// Список получателей в упакованном файле: на запись номер 4 байта, режим 1 байт, длина номера
-    /// 4 байта и байты номера.
+    /// Recipient list in a packed file: per record a 4-byte number, a 1-byte mode, a 4-byte length of
+    /// the phone number and its bytes.
     /// </summary>
     class UserBase
     {
         public List<UserDat> _userList = new List<UserDat>();
 
         /// <summary>
-        /// Читает записи до конца файла; при ошибке остаются прочитанные до нее.
+        /// Reads records to the end of the file; on an error the records read before it stay.
         /// </summary>
         public bool Load(string fileName)
         {
@@ -71,7 +71,7 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Собирает список из таблицы: номер, телефон, режим (Tag ячейки).
+        /// Builds the list from the table: number, phone, mode (the cell's Tag).
         /// </summary>
         public void updateBase(DataGridView view)
         {

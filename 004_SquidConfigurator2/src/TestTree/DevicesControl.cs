@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace TestTree
 {
   /// <summary>
-  /// Опрашиваемые устройства модема в узле дерева.
+  /// The modem's polled devices in a tree node.
   /// </summary>
   public partial class DevicesControl : UserControl
   {

@@ -5,7 +5,7 @@ using DevComponents.Tree;
 namespace TestTree
 {
     /// <summary>
-    /// Русские названия раскладок дерева; каждое преобразование обратно своему двойнику.
+    /// Russian names of the tree layouts; each conversion is the inverse of its twin.
     /// </summary>
     public static class LayoutTranslator
     {
@@ -27,7 +27,7 @@ namespace TestTree
     }
 
     /// <summary>
-    /// Русские названия направлений раскладки; каждое преобразование обратно своему двойнику.
+    /// Russian names of the layout directions; each conversion is the inverse of its twin.
     /// </summary>
     public static class LayoutTypeTranslator
     {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace TestTree
 {
   /// <summary>
-  /// Настройка мобильного Интернета модема в узле дерева.
+  /// The modem's mobile Internet settings in a tree node.
   /// </summary>
   public partial class NetworkSettings : UserControl
   {

@@ -5,7 +5,7 @@ using TalveVio;
 namespace TestTree
 {
     /// <summary>
-    /// Создает узлы дерева: у сервера и у клиента дочерние узлы содержат элементы настроек.
+    /// Creates tree nodes: a server's and a client's child nodes hold the settings controls.
     /// </summary>
     public class NodesFactory
     {
@@ -20,7 +20,7 @@ namespace TestTree
         }
 
         /// <summary>
-        /// Переносит значения модема в элементы настроек узла; ConvertToModemType читает их обратно.
+        /// Copies the modem's values into the node's settings controls; ConvertToModemType reads them back.
         /// </summary>
         public void FillNode(Node node, Modem modem)
         {

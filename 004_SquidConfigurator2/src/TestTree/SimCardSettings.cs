@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace TestTree
 {
   /// <summary>
-  /// Настройки SIM-карты модема в узле дерева.
+  /// The modem's SIM card settings in a tree node.
   /// </summary>
   public partial class SimCardSettings : UserControl
   {

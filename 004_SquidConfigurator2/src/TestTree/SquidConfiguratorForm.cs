@@ -956,7 +956,7 @@ namespace TestTree
 			this.toolStripButton2.Image = ((System.Drawing.Image)(resources.GetObject("toolStripButton2.Image")));
 			this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
 			this.toolStripButton2.Name = "toolStripButton2";
-			this.toolStripButton2.Size = new System.Drawing.Size(36, 38);
+			this.toolStripButton2.Size = new System.Drawing.Size(23, 38);
 			this.toolStripButton2.Text = "Настройки Proxy - сервера";
 			this.toolStripButton2.Click += new System.EventHandler(this.toolStripButton2_Click);
 			// 

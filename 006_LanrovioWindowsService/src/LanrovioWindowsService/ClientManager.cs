@@ -61,7 +61,7 @@ namespace LanrovioWindowsService
             }
             catch (PlatformNotSupportedException)
             {
-                // Нет прав доступа Windows (Mono): мьютекс остается доступен только этому процессу.
+                // No Windows access rights (Mono): the mutex stays open to this process only.
             }
         }
 

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 namespace SquidConfigurator2.ConfigurationView
 {
     /// <summary>
-    /// Дерево устройств с двойной буферизацией (без мерцания при перерисовке).
+    /// Double-buffered device tree (no flicker on repaint).
     /// </summary>
     public class BufferedTreeView : TreeView
     {

@@ -7,8 +7,8 @@ using TalveVio;
 namespace SquidConfigurator2.ConfigurationView
 {
     /// <summary>
-    /// Дерево устройств и окно свойств. Дерево повторяет список устройств в порядке сохранения:
-    /// сервер в корне, под ним COM-порты, под каждым портом клиенты, следующие за ним в списке.
+    /// Device tree and property grid. The tree follows the device list in its saved order:
+    /// the server at the root, COM ports under it, under each port the clients after it in the list.
     /// </summary>
     public class ConfigViewController
     {
@@ -42,7 +42,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Список устройств в порядке дерева: сервер, порт, его клиенты, следующий порт...
+        /// Device list in tree order: server, port, its clients, next port...
         /// </summary>
         public List<object> Devices
         {
@@ -64,7 +64,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Структура по умолчанию: сервер, один порт и один клиент.
+        /// Default structure: a server, one port and one client.
         /// </summary>
         public void NewProject()
         {
@@ -77,7 +77,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Показывает список устройств; null (отмененное открытие) ничего не меняет.
+        /// Shows a device list; null (a cancelled open) changes nothing.
         /// </summary>
         public void AttachModems(List<object> devices)
         {
@@ -123,7 +123,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Добавляет клиента к выбранному порту или к порту выбранного клиента.
+        /// Adds a client to the selected port or to the selected client's port.
         /// </summary>
         public void AddClick()
         {
@@ -143,7 +143,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Удаляет выбранного клиента или порт вместе с его клиентами; сервер не удаляется.
+        /// Removes the selected client, or a port with its clients; the server is not removed.
         /// </summary>
         public void RemoveClick()
         {
@@ -157,7 +157,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Показывает выбранное устройство в окне свойств, сервер через ServerObjectWrapper.
+        /// Shows the selected device in the property grid, the server through ServerObjectWrapper.
         /// </summary>
         public void SelectionChange(TreeNode node)
         {
@@ -176,7 +176,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Правый щелчок выбирает узел под указателем; на клиенте открывает меню команд.
+        /// A right click selects the node under the pointer; on a client it opens the command menu.
         /// </summary>
         public void HandleMouseUp(object sender, MouseEventArgs e)
         {
@@ -205,7 +205,7 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Переименованное устройство показывает новое имя в дереве.
+        /// A renamed device shows its new name in the tree.
         /// </summary>
         public void objectPropertyPropertyValueChanged(object sender, PropertyValueChangedEventArgs e)
         {
@@ -216,9 +216,9 @@ namespace SquidConfigurator2.ConfigurationView
         }
 
         /// <summary>
-        /// Запоминает менеджер COM-порта для команд GSM-маршрутизатору и открывает порт.
+        /// Keeps the COM port manager for GSM router commands and opens the port.
         /// </summary>
-        /// <returns>true, если порт открыт.</returns>
+        /// <returns>true if the port is open.</returns>
         public bool AttachCommManager(CommunicationManager manager)
         {
             commManager = manager;

@@ -4,7 +4,7 @@ using DevComponents.Tree;
 namespace SquidConfigurator2.Layout
 {
     /// <summary>
-    /// Раскладка дерева: заполняет список направлений и применяет выбранное.
+    /// Tree layout: fills the list of directions and applies the chosen one.
     /// </summary>
     public interface LayoutStrategy
     {

@@ -7,13 +7,13 @@ using TalveVio;
 namespace TestTree.model
 {
     /// <summary>
-    /// Builds the ordered AT command lists sent to a modem: a full server set for the primary
+    /// Builds the ordered AT command lists sent to a modem: a full server set for the server
     /// modem, or a shorter set for a client.
     /// </summary>
     class AtCommandsGenerator
     {
         /// <summary>
-        /// Primary modems get the server command set; any other role gets the client set, both read
+        /// Server modems get the server command set; any other role gets the client set, both read
         /// the server from modemList[0].
         /// </summary>
         public List<String> GenerateAtCommands(Modem selectedModem, List<Modem> modemList)
@@ -91,7 +91,7 @@ namespace TestTree.model
         }
 
         /// <summary>
-        /// Builds the full client setup; this overload sets client.Role to Secondary before sending
+        /// Builds the full client setup; this overload sets client.Role to Client before sending
         /// it, so the passed modem object is changed.
         /// </summary>
         public List<String> GenerateClientCommands(Modem server, Modem client)
