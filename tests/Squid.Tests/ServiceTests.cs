@@ -157,7 +157,7 @@ namespace Squid.Tests
         {
             CommonSerializer.SaveData(Path.Combine(Bin, "auto_save.tmp.xml"), new List<object>(), new ProxySettings());
             StartService("ERROR Invalid network configuration or configuration file is empty");
-            Dispose();
+            Assert.True(WaitFor(() => !File.Exists(lockFile)));
 
             File.Delete(Path.Combine(Bin, "auto_save.tmp.xml"));
             StartService("ERROR");
@@ -244,6 +244,29 @@ namespace Squid.Tests
         }
 
         [Fact]
+        public void RestartForgetsTheClientsBefore()
+        {
+            using (var pty = new PtyPair(11))
+            {
+                SaveDevices(15107, pty.Port);
+                var service = ServiceDomain.Create();
+                using (var modem = Modem(15107, Client))
+                {
+                    Assert.True(WaitFor(() => Clients().Contains(Client)));
+                    service.Restart();
+                    Assert.False(File.Exists(Path.Combine(Bin, "clients.xml")));
+                    using (var again = Modem(15107, Client))
+                    {
+                        Assert.True(WaitFor(() => Clients().Contains(Client)));
+                        Thread.Sleep(500);
+                        Assert.Single(System.Xml.Linq.XDocument.Parse(Clients()).Descendants("Client"));
+                    }
+                }
+                service.Stop();
+            }
+        }
+
+        [Fact]
         public void StopWritesItsMessage()
         {
             SaveDevices(15104, "/tmp/squid-none/ttyS1");
@@ -305,6 +328,13 @@ namespace Squid.Tests
             var buffer = new byte[1024];
             frame.CopyTo(buffer, 0);
             Manager().OnComPortDataReceived(buffer, frame.Length);
+        }
+
+        public void Restart()
+        {
+            var model = (NetworkModel)Field(runtime, "netModel_");
+            model.StopServer();
+            model.StartServer();
         }
 
         public void Stop()

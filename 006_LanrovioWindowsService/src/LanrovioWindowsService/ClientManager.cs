@@ -50,9 +50,9 @@ namespace LanrovioWindowsService
         public ClientManager()
         {
             dlgt_ = new FileWriteDelegate(UpdateClientsFile);
-            // Grants everyone full rights on the mutex so processes under other accounts can also
-            // open and wait on it.
-            MutexAccessRule allowEveryoneRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.FullControl, AccessControlType.Allow);
+            // Lets processes under other accounts open, wait on and release the mutex, but not
+            // change its rights.
+            MutexAccessRule allowEveryoneRule = new MutexAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), MutexRights.Synchronize | MutexRights.Modify, AccessControlType.Allow);
             MutexSecurity mSec = new MutexSecurity();
             mSec.AddAccessRule(allowEveryoneRule);
             try
@@ -68,7 +68,10 @@ namespace LanrovioWindowsService
         public void ClientConnectedHanlder(object sender, EventArgs e)
         {
             ClientDB.Client client = sender as ClientDB.Client;
-            connectedClients_.Add(client);
+            lock (syncRoot)
+            {
+                connectedClients_.Add(client);
+            }
             // The file is rewritten on a thread-pool thread, so the event raiser does not wait for
             // disk I/O; the callback ends the call.
             dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
@@ -77,15 +80,18 @@ namespace LanrovioWindowsService
         {
             ClientDB.Client client = sender as ClientDB.Client;
             int indexToRemove = 0;
-            // The loop keeps going after a removal, so the element that moves into index i is
-            // skipped; with two entries for one number, only the first is removed.
-            for(int i = 0; i < connectedClients_.Count;i++)
+            // Every entry with the number is removed; the index steps back after a removal, so the
+            // element that moves into index i is checked too.
+            lock (syncRoot)
             {
-                if(connectedClients_[i].TelNumber == client.TelNumber)
+                for(int i = 0; i < connectedClients_.Count;i++)
                 {
-                    indexToRemove = i;
-                    connectedClients_.RemoveAt(indexToRemove);
-                    dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
+                    if(connectedClients_[i].TelNumber == client.TelNumber)
+                    {
+                        indexToRemove = i--;
+                        connectedClients_.RemoveAt(indexToRemove);
+                        dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
+                    }
                 }
             }
         }
@@ -94,14 +100,18 @@ namespace LanrovioWindowsService
         {
             try
             {
-                // The mutex is released before the delete, so the delete itself is not guarded by
-                // it.
+                // The list and the file are cleared while the mutex is held, so no write restores
+                // the old clients.
                 fileMutex_.WaitOne();
+                lock (syncRoot)
+                {
+                    connectedClients_.Clear();
+                }
+                File.Delete(RootFolder + "\\" + fileName_);
             }
             finally
             {
                 fileMutex_.ReleaseMutex();
-                File.Delete(RootFolder + "\\" + fileName_);
             }
         }
         private void FileWriteCompleted(IAsyncResult ar)

@@ -91,7 +91,7 @@ namespace LanrovioWindowsService
 
             // The modem's port, phone number and login become the model's own connection settings.
             Modem modem = comManager[0] as Modem;
-            if  (comManager != null)
+            if  (modem != null)
             {
 
                 netModel_.ServerPort = modem.ServerPort;

@@ -46,9 +46,8 @@ namespace Lanvivia.LanrovioWindowsService
         {
             Logger.InfoFormat("Starting Windows service.");
             Logger.InfoFormat("Service version {0}",this.GetType().Assembly.GetName().Version.ToString());
+            // If Init throws, ConfigureEnvironment logs it and passes it on, so the start fails.
             ConfigureEnvironment();
-            // If Init threw, ConfigureEnvironment only logged it, so Run is still reached on a
-            // runtime with no router, and Run then does nothing.
             runtimerService_.Run();
         }
 
@@ -73,8 +72,9 @@ namespace Lanvivia.LanrovioWindowsService
             }
             catch(Exception ex)
             {
-                Logger.Error(ex.Message);
+                Logger.Error(ex.Message, ex);
                 StopService();
+                throw;
             }
         }
 
