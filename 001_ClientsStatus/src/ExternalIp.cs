@@ -17,33 +17,38 @@ namespace ClientsStatus
             ExternalIpHelper serverList = new ExternalIpHelper();
             // Throws before any request is made if servers.txt is missing beside the executable.
             serverList.init();
-            WebClient webClient = new WebClient();
-            if (Proxy != null)
+            using (WebClient webClient = new WebClient())
             {
-                webClient.Proxy = Proxy;
-            }
-            UTF8Encoding utf8 = new UTF8Encoding();
-            string requestresult = "";
-            for (int i = 0; i < serverList.getServerCount(); i++)
-            {
-                try
+                if (Proxy != null)
                 {
-                    requestresult = utf8.GetString(webClient.DownloadData(serverList.getServer(i)));
+                    webClient.Proxy = Proxy;
                 }
-                catch (WebException)
+                UTF8Encoding utf8 = new UTF8Encoding();
+                string requestresult = "";
+                for (int i = 0; i < serverList.getServerCount(); i++)
                 {
-                }
+                    try
+                    {
+                        requestresult = utf8.GetString(webClient.DownloadData(serverList.getServer(i)));
+                    }
+                    catch (WebException)
+                    {
+                    }
 
-                // A failed download leaves the previous result, so the first server that answers
-                // ends the loop.
-                if (requestresult != "")
-                {
-                    break;
+                    // A failed download leaves the previous result, so the first server that
+                    // answers ends the loop.
+                    if (requestresult != "")
+                    {
+                        break;
+                    }
                 }
+                // If every server fails, or the list is empty, that is reported as a WebException.
+                if (requestresult == "")
+                {
+                    throw new WebException("Can't detect external IP address: no server answered");
+                }
+                return IPAddress.Parse(requestresult);
             }
-            // If every server fails, or the list is empty, the empty string reaches Parse and
-            // throws.
-            return IPAddress.Parse(requestresult);
         }
     }
 

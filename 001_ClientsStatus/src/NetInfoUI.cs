@@ -38,6 +38,7 @@ namespace ClientsStatus
             // successful parse.
             _adress = IPAddress.Parse(_form.IP);
             _port = _form.Port;
+            _form.Dispose();
             IsValid = true;
             return IsValid;
         }

@@ -28,6 +28,8 @@ namespace Squid.Tests
             Assert.Equal(new[] { "client" }, db.Find(17).Select(c => c.Name));
             Assert.Null(db.Find("380501112233"));
             Assert.Empty(db.Find(99));
+            db.Find("222").IpAddres = new IpAddr { Ip = "10.0.0.1", Port = "5" };
+            Assert.Equal("second", db.Find(new IpAddr { Ip = "10.0.0.1", Port = "5" }).Name);
         }
 
         [Fact]
@@ -39,7 +41,8 @@ namespace Squid.Tests
             db.AddClient(new ClientsStatus.DB.Client { Name = "b", TelNumber = "1", DeviceNumbers = { 4 } });
             Assert.Equal("a", db.Find("1").Name);
             Assert.Equal("a", db.Find(addr).Name);
-            Assert.Null(db.Find(new ClientsStatus.DB.IpAddr { Ip = "10.0.0.1" }));
+            Assert.Equal("a", db.Find(new ClientsStatus.DB.IpAddr { Ip = "10.0.0.1" }).Name);
+            Assert.Null(db.Find(new ClientsStatus.DB.IpAddr { Ip = "10.0.0.2" }));
             Assert.Equal("a", db.Find(4).Name);
             Assert.Null(db.Find(5));
         }

@@ -54,7 +54,7 @@ namespace Squid.Tests
             File.Delete(servers);
             Assert.StartsWith("Exception: Servers list file not found.", Ask());
             File.WriteAllLines(servers, new[] { "http://127.0.0.1:1/down" });
-            Assert.StartsWith("FormatException", Ask());
+            Assert.StartsWith("WebException: Can't detect external IP address", Ask());
         }
     }
 }

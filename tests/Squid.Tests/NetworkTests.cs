@@ -15,6 +15,7 @@ namespace Squid.Tests
             new object[] { new byte[] { 1, 3, 0, 0, 0, 3, 0, 0 }, 8, 11 },
             new object[] { new byte[] { 1, 6, 0, 1, 0, 9, 0, 0 }, 8, 8 },
             new object[] { new byte[] { 1, 16, 0, 1, 0, 2, 4, 0, 0, 0, 0, 0, 0 }, 13, 8 },
+            new object[] { new byte[] { 1, 16, 0, 1, 0, 1, 2, 0, 0, 0, 0 }, 11, 8 },
             new object[] { new byte[] { 1, 80, 0, 1, 0, 0, 0, 0 }, 8, 7 },
             new object[] { new byte[] { 1, 99, 0, 1, 0, 0, 0, 0 }, 8, ModbusPacketInfo.UNKNOWN_FUNCTION },
             new object[] { new byte[] { 1, 3, 0 }, 8, 0 },

@@ -112,5 +112,16 @@ namespace Squid.Tests
             Assert.Equal(new[] { "Even", "None" }, managers.Select(m => m.Parity));
             Assert.Equal(2, managers[0].PortAddressByteNumber);
         }
+
+        [Fact]
+        public void DesignerConstructedManagerOpensItsPort()
+        {
+            using (var pty = new PtyPair(12, false))
+            {
+                var manager = new CommunicationManager(pty.Port, "9600", "None", "One", "8");
+                Assert.True(manager.OpenPort());
+                manager.ClosePort();
+            }
+        }
     }
 }

@@ -51,8 +51,8 @@ namespace ClientsStatus.DB
         {
             foreach (Client client in ClientsDB)
             {
-                // Compares references, so only the same IpAddr object matches, not an equal copy.
-                if (client.IpAddres== ipAdress)
+                // Compares address and port, so an equal copy matches too.
+                if (client.IpAddres != null && client.IpAddres.Ip == ipAdress.Ip && client.IpAddres.Port == ipAdress.Port)
                 {
                     return client;
                 }

@@ -42,9 +42,16 @@ namespace ClientsStatus.Network
                 case 6: // WriteOneRegister
                     nNumBytesMessage = 8;
                     break;
-                // Fixed total of 13 bytes for this request.
+                // Seven header bytes, the data byte count held in byte 6, and two CRC bytes.
                 case 16:  // WriteMultipleRegisters
-                    nNumBytesMessage = 13;
+                    if (bufSize > 6)
+                    {
+                        nNumBytesMessage = pWBuf[6] + 9;
+                    }
+                    else
+                    {
+                        nNumBytesMessage = TOO_FEW_BYTES;
+                    }
                     break;
                 case 74: // ReadDiscreteInputs
                     // "I" max OK   "J" 1 Байт больше/0x7fH генерируется ошибка № 3:

@@ -23,7 +23,7 @@ namespace ClientDB
         {
             foreach (var cl in ClientsDB.ToArray())
             {
-                if (cl.IpAddres == ipAdress)
+                if (cl.IpAddres != null && cl.IpAddres.Ip == ipAdress.Ip && cl.IpAddres.Port == ipAdress.Port)
                 {
                     return cl;
                 }

@@ -25,7 +25,7 @@ namespace ClientDB
         {
             try
             {
-                File.Open(_autoSaveFileName, FileMode.Open).Close();
+                File.Open(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location)+"\\"+_autoSaveFileName, FileMode.Open).Close();
             }
             catch (Exception)
             {

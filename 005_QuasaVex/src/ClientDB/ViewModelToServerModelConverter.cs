@@ -36,6 +36,8 @@ namespace ClientDB
                         errString.Append("Номер телефона не задан\n");
                         errString.Append("Модем: ").Append(modem.Name).Append("\n");
                         errString.Append("Номер телефона: ").Append(modem.SimCardSettings.TelNumber).Append("\n");
+                        log4net.LogManager.GetLogger("ServiceLogger").Error(errString.ToString());
+                        continue;
                     }
 
                     client.Name = modem.Name;
@@ -53,6 +55,7 @@ namespace ClientDB
                             errString.Append("Модем: ").Append(modem.Name).Append("\n");
                             errString.Append("Номер телефона: ").Append(modem.SimCardSettings.TelNumber).Append("\n");
                             errString.Append(ex.Message);
+                            log4net.LogManager.GetLogger("ServiceLogger").Error(errString.ToString());
                         }
                     }
                     clientsDb.AddClient(client);

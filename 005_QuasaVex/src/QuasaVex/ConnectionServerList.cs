@@ -30,8 +30,10 @@ namespace QuasaVex
                {
                    Load(RootFolder + @"\ConnectionSettings.xml");
                }
-               catch (Exception)
-               { }
+               catch (Exception ex)
+               {
+                   log4net.LogManager.GetLogger("ServiceLogger").ErrorFormat("Server list not loaded: {0}", ex.Message);
+               }
         }
 
         private void Load(string fileName)

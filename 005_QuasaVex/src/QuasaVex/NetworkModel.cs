@@ -116,7 +116,7 @@ namespace QuasaVex
                 client.BeginReceive(state.Inbuffer, 0, StateObject.BufferSize, SocketFlags.None,
                                     ReceiveCallback, state);
             }
-            catch (Exception ex)
+            catch (Exception ex) when (!(ex is SocketException))
             {
                 Logger.ErrorFormat("NetworkMode 3 Exception caught {0} - {1}", ex.Message, ex.StackTrace);
                 StopServer();
@@ -218,7 +218,9 @@ namespace QuasaVex
 
         private void AcceptConn(IAsyncResult iar)
         {
-            if (isRunning == false) return;
+            // A stopped server, or one replaced by a restart, accepts nothing more; a new server
+            // accepts even before the hosting request has finished.
+            if (disposed || iar.AsyncState != this.server) return;
 
             var server = (Socket)iar.AsyncState;
             var cl = server.EndAccept(iar);
@@ -231,6 +233,7 @@ namespace QuasaVex
                 catch (Exception ex)
                 {
                     Logger.ErrorFormat("Acceptcon  Exception caught {0} - {1}", ex.Message, ex.StackTrace);
+                    cl.Close();
                 }
                 finally
                 {
@@ -287,7 +290,7 @@ namespace QuasaVex
                     if (!Int32.TryParse(proxySettings.ProxyPort, out nProxyPort))
                     {
                         Logger.Error("Incorrect proxy");
-                        return;
+                        throw new FormatException("Incorrect proxy port");
                     }
                     proxy = new WebProxy(proxySettings.ProxyName, nProxyPort);
                 }

@@ -12,7 +12,7 @@ namespace TalveVio
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, System.Type destinationType)
         {
             var stringList = value as List<string>;
-            if (destinationType == typeof (string))
+            if (destinationType == typeof (string) && stringList != null)
             {
                 return string.Join(",", stringList.ToArray());
             }

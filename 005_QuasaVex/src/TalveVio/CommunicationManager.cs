@@ -169,6 +169,7 @@ namespace TalveVio
             StopBits = sBits;
             DataBits = dBits;
             PortName = name;
+            FowControl = DefaultFlowControl;
             // Works like CreateCommManagers: a port name with no digits throws.
             ComPortNumber = int.Parse(System.Text.RegularExpressions.Regex.Split(name, @"\D+").Where(x => !string.IsNullOrEmpty(x)).FirstOrDefault());
         }
@@ -226,15 +227,15 @@ namespace TalveVio
                     comPort.Open();
                 }
                 // Both buffers are cleared before writing so that stale bytes are not mixed with
-                // the network reply; any failure in this method is swallowed.
+                // the network reply; a failure in this method is logged, not thrown.
                 comPort.DiscardOutBuffer();
                 comPort.DiscardInBuffer();
                 comPort.BaseStream.Flush();
                 comPort.Write(buf, 0, lenght);
             }
-            catch
+            catch (Exception ex)
             {
-                
+                Logger.ErrorFormat("Ошибка при записи в порт - {0}", ex.Message);
             }
         }
 
@@ -273,8 +274,8 @@ namespace TalveVio
                 comPort.Handshake = (Handshake)Enum.Parse(typeof(Handshake), FowControl);
                 comPort.ReadTimeout = 500;
                 comPort.WriteTimeout = 500;
-                // The handler is added again on every call while ClosePort removes it only once,
-                // so reopening without closing stacks up handlers.
+                // Removed first, so reopening without closing keeps a single handler.
+                comPort.DataReceived -= comPort_DataReceived;
                 comPort.DataReceived += comPort_DataReceived;
 
                 Logger.InfoFormat(@"Инициализация порта , name:{0}, speed:{1},
@@ -339,8 +340,9 @@ namespace TalveVio
                 
                 OnComPortDataReceived(rbuffer, size + size2);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                Logger.ErrorFormat("Ошибка при передаче данных порта - {0}", ex.Message);
             }
         }
         #endregion
@@ -458,7 +460,7 @@ namespace TalveVio
         /// <returns></returns>
         public string[] GetDataBitsValues()
         {
-            return new[] { "7", "8", "9" };
+            return new[] { "7", "8" };
         }
 
         /// <summary>

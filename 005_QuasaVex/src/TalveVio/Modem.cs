@@ -45,7 +45,7 @@ namespace TalveVio
             }
             catch (Exception)
             {
-                ModemDateTime = new DateTime();
+                ModemDateTime = DateTime.Now;
             }
 
             try

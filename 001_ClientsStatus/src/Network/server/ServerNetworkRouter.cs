@@ -24,8 +24,8 @@ namespace ClientsStatus.Network.server
         private void AcceptConn(IAsyncResult iar)
         {
             Socket oldserver = (Socket)iar.AsyncState;        
-            // The accepted socket is not kept.
-            oldserver.EndAccept(iar);            
+            // The accepted socket is not kept, so it is closed at once.
+            oldserver.EndAccept(iar).Close();            
         }
 
         byte[] data= new byte[1024];

@@ -13,24 +13,28 @@ namespace QuasaVex.Network
             ExternalIpHelper helper = new ExternalIpHelper();
             helper.init();
             
-            WebClient client = new WebClient();
-            if (Proxy != null)
-                client.Proxy = Proxy;
-            UTF8Encoding utf8 = new UTF8Encoding();
-            string ipAdress = "";
-            for (int nServerCount = 0; nServerCount < helper.getServerCount(); nServerCount++)
+            using (WebClient client = new WebClient())
             {
-                try
+                if (Proxy != null)
+                    client.Proxy = Proxy;
+                UTF8Encoding utf8 = new UTF8Encoding();
+                string ipAdress = "";
+                for (int nServerCount = 0; nServerCount < helper.getServerCount(); nServerCount++)
                 {
-                    ipAdress = utf8.GetString(client.DownloadData(helper.getServer(nServerCount)));
+                    try
+                    {
+                        ipAdress = utf8.GetString(client.DownloadData(helper.getServer(nServerCount)));
+                    }
+                    catch (WebException)
+                    {
+                    }
+                    if (ipAdress != "")
+                        break;
                 }
-                catch (WebException)
-                {
-                }
-                if (ipAdress != "")
-                    break;
+                if (ipAdress == "")
+                    throw new WebException("Can't detect external IP address: no server answered");
+                return IPAddress.Parse(ipAdress);
             }
-            return IPAddress.Parse(ipAdress);
         }
     }
     class ExternalIpHelper

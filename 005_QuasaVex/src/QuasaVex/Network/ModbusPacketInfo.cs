@@ -30,7 +30,10 @@ namespace QuasaVex.Network
                     size = 8;
                     break;
                 case 16:
-                    size = 13; /* пакет с изменениями может быть длинным */
+                    if (bufSize > 6)
+                        size = pWBuf[6] + 9; /* пакет с изменениями может быть длинным */
+                    else
+                        size = TOO_FEW_BYTES;
                     break;
                 // пакеты к новому VI
                 case 74: // 'J' = GSMOPDataGet
