@@ -5,7 +5,8 @@ Runs on the device end of a socat pty pair. Logs each command line it receives, 
 After AT+MFUPL=<name> it receives the file as an XMODEM-CRC receiver: sends 'C' until the first
 block, checks block number, its complement and the CRC, ACKs a good block and NAKs a bad one,
 keeps the received bytes (written to <log>.<name>), and ACKs EOT.
-Usage: python3 stubs/gsm_router.py <pty> <log> [--nak N]   (--nak N: NAK block N once)
+Usage: python3 stubs/gsm_router.py <pty> <log> [--nak N] [--noise N]
+  (--nak N: NAK block N once; --noise N: send a stray byte before the answer to block N)
 """
 import os
 import select
@@ -38,7 +39,7 @@ def log(path, line):
         out.write(line + "\n")
 
 
-def receive(fd, path, name, nak_block):
+def receive(fd, path, name, nak_block, noise_block):
     received = bytearray()
     expected = 1
     while True:
@@ -62,6 +63,8 @@ def receive(fd, path, name, nak_block):
         if good:
             received += block[2:130]
             expected += 1
+        if block and block[0] == noise_block:
+            os.write(fd, b"?")
         os.write(fd, bytes([ACK if good else NAK]))
     with open(path + "." + name, "wb") as out:
         out.write(received)
@@ -70,7 +73,8 @@ def receive(fd, path, name, nak_block):
 
 def main():
     pty, path = sys.argv[1], sys.argv[2]
-    nak_block = int(sys.argv[4]) if len(sys.argv) > 4 and sys.argv[3] == "--nak" else None
+    options = dict(zip(sys.argv[3::2], map(int, sys.argv[4::2])))
+    nak_block, noise_block = options.get("--nak"), options.get("--noise")
     fd = os.open(pty, os.O_RDWR | os.O_NOCTTY)
     line = b""
     while True:
@@ -81,7 +85,7 @@ def main():
         line = b""
         log(path, text)
         if text.startswith("AT+MFUPL="):
-            receive(fd, path, text[len("AT+MFUPL="):], nak_block)
+            receive(fd, path, text[len("AT+MFUPL="):], nak_block, noise_block)
 
 
 main()

@@ -33,6 +33,21 @@ namespace Squid.Tests
         }
 
         [Fact]
+        public void ConfiguratorConverterTellsOfABadDeviceAndLeavesOutAClientWithoutNumber()
+        {
+            var modems = SerializerTests.DeviceList().OfType<Modem>().ToList();
+            modems[1].ConnectedDevices.Add("x");
+            modems.Add(new Modem { Name = "nonumber" });
+            ClientsStatus.DB.ClientsDatabase db = null;
+            var seen = Gui.Answer(() => db = new SquidConfigurator2.ViewModelToServerModelConverter().Conver(modems), "OK", "OK");
+            Assert.Equal(2, seen.Count);
+            Assert.Contains("Неправильний формат номера устройства", seen[0]);
+            Assert.Contains("Номер телефона не задан", seen[1]);
+            Assert.Equal(new[] { "client" }, db.ClientsDB.Select(c => c.Name));
+            Assert.Equal(new[] { 1, 17 }, db.ClientsDB[0].DeviceNumbers);
+        }
+
+        [Fact]
         public void StatusDatabaseFinds()
         {
             var db = new ClientsStatus.DB.ClientsDatabase();

@@ -79,7 +79,7 @@ namespace Squid.Tests
 
         internal static object LastPath()
         {
-            return Registry.GetValue("HKEY_LOCAL_MACHINE\\Software\\Lanvivia\\SquidConfigurator2", "lastPath", null);
+            return Registry.GetValue("HKEY_CURRENT_USER\\Software\\Lanvivia\\SquidConfigurator2", "lastPath", null);
         }
 
         internal static List<object> Load(string file)
@@ -223,6 +223,9 @@ namespace Squid.Tests
             Assert.False(File.Exists("auto_save.tmp.xml"));
 
             Gui.Answer(() => Gui.Click(form, "OpenFileButton_Click"), "Cancel");
+            Assert.Equal("Сервер|-COM1|--Клиент 1|--Клиент 2", Shown(form));
+            File.WriteAllText(Path.Combine(dir, "broken.xml"), "not a project");
+            Gui.Answer(() => Gui.Click(form, "OpenFileButton_Click"), Path.Combine(dir, "broken.xml"));
             Assert.Equal("Сервер|-COM1|--Клиент 1|--Клиент 2", Shown(form));
         }
 

@@ -120,6 +120,10 @@ namespace Squid.Tests
 
             Assert.Contains("Невозможно получить доступ к файлу", Gui.Answer(() => Gui.Click(form, "buttonImport_Click"), Path.Combine(dir, "none.bin"), "OK")[1]);
             Assert.Equal(5, Records().Count);
+
+            new ChanelBase().saveChanelBase(Path.Combine(folder, "configuration.tag"));
+            Assert.Contains("Неверное количество тегов", Gui.Answer(() => Gui.Click(form, "buttonImport_Click"), DataFile(1), "OK")[1]);
+            Assert.Equal(5, Records().Count);
         }
 
         [Fact]

@@ -89,21 +89,21 @@ namespace Squid.Tests
         public void ChannelListLoadsEditsAndSaves()
         {
             var channels = new ChanelBase();
-            channels._chanelList.Add(Channel("T1", 4, 7, 300, 2, 10, -5.5, 99.25, 1, 1));
+            channels._chanelList.Add(Channel("Тиск", 4, 7, 300, 2, 10, -5.5, 99.25, 1, 1));
             channels._chanelList.Add(Channel("T2", 3, 1, 2, 0, 1000, 0, 10, 0, 0));
-            channels._chanelList.Add(Channel("T3", 3, 2, 5, 4, 1, 1, 2, 0, 1));
+            channels._chanelList.Add(Channel("", 3, 2, 5, 4, 1, 1, 2, 0, 1));
             var file = Path.Combine(dir, "tags.dbs");
             channels.saveChanelBase(file);
 
             Load(file);
-            Assert.Equal(new[] { "Chanel 0: T1;4;7;300;int;00,00;-5.5;99.25;Дискретныий;True",
-                                 "Chanel 1: T2;3;1;2;float;0000;0;10;Аналоговый;False",
-                                 "Chanel 2: T3;3;2;5;byte;000,0;1;2;Аналоговый;True" }, Rows());
+            Assert.Equal(new[] { "Chanel 0: Тиск;4;7;300;int;000,0;-5.5;99.25;Дискретныий;True",
+                                 "Chanel 1: T2;3;1;2;float;0,000;0;10;Аналоговый;False",
+                                 "Chanel 2: ;3;2;5;byte;0000;1;2;Аналоговый;True" }, Rows());
 
-            Type(0, 0, "Pressure");
+            Type(0, 0, "Давление");
             Type(0, 6, "-1");
             Choose(0, 4, 1);
-            Choose(0, 5, 3);
+            Choose(0, 5, 2);
             Choose(0, 8, 0);
             Gui.Click(editor, "btnAdd_Click");
             Remove(1);
@@ -113,7 +113,7 @@ namespace Squid.Tests
             Load(saved);
             var again = new ChanelBase();
             again.Load(saved);
-            Assert.Equal(new[] { "Pressure;4;7;300;1;1;-1;99.25;0;1", "T3;3;2;5;4;1;1;2;0;1", "Chanel 3;3;1;1;0;1;0;100;0;0" },
+            Assert.Equal(new[] { "Давление;4;7;300;1;100;-1;99.25;0;1", ";3;2;5;4;1;1;2;0;1", "Chanel 3;3;1;1;0;1;0;100;0;0" },
                 again._chanelList.Select(Text));
             Assert.Equal(3, Rows().Count);
         }

@@ -69,28 +69,35 @@ namespace Squid.Tests
             Assert.Equal(new[] { "AT+MCMN = 380671234567", "AT+MMR = 2", "AT+MICS = internet,user,pw", "AT+MSI=380501112233,5000",
                 "AT+MSIP=0", "AT+MPIN = \"1234\"", "AT+RTCD=6, 5, 2020", "AT+RTCT=7, 8, 9", "AT+MBDA =5", "AT+MCOMM=19200, 7, O, 1",
                 "AT+NTM =1", "AT+SFS =2", "AT+NTPP =3", "AT+NTPS =pool.ntp.org", "AT+EML = \"a@b.c\"", "AT+schdl =1" }, Logged());
+
+            var modems = SerializerTests.DeviceList().OfType<Modem>().ToList();
+            modems[1].ModemSettings.Parity = System.IO.Ports.Parity.Mark;
+            Assert.Contains(" AT+MCOMM=19200, 7, M, 1\n", new TestTree.model.AtCommandsGenerator().GenerateClientCommands(modems[0], modems[1]));
         }
 
         [Fact]
         public void CalibrationSendsChannelCommandsAndRefusesABadScale()
         {
             var form = StartWithRouter(7);
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("uk-UA");
             var seen = Gui.Answer(() => ClientCommand(form, "client", 1), (Action<Form>)(calibration =>
             {
                 Gui.Get<NumericUpDown>(calibration, "aiId").Value = 3;
                 Gui.Click(calibration, "minButton_Click");
                 Gui.Click(calibration, "maxButton_Click");
-                Gui.Get<TextBox>(calibration, "minScaleTextBox").Text = "0";
+                Gui.Get<TextBox>(calibration, "minScaleTextBox").Text = "0,5";
                 Gui.Get<TextBox>(calibration, "maxScaleTextBox").Text = "100";
                 Gui.Click(calibration, "SetupScaleButtonClick");
                 Gui.Get<TextBox>(calibration, "maxScaleTextBox").Text = "много";
                 Gui.Click(calibration, "SetupScaleButtonClick");
                 calibration.Close();
             }), "OK");
+            Thread.CurrentThread.CurrentCulture = culture;
             Assert.Equal(2, seen.Count);
             Assert.True(ServiceTests.WaitFor(() => Logged().Count == 3));
             Thread.Sleep(500);
-            Assert.Equal(new[] { "AT+AICMIN = 3", "AT+AICMAX = 3", "AT+AIS = 3, 0, 100" }, Logged());
+            Assert.Equal(new[] { "AT+AICMIN = 3", "AT+AICMAX = 3", "AT+AIS = 3, 0.5, 100" }, Logged());
         }
 
         /// <summary>
@@ -118,7 +125,7 @@ namespace Squid.Tests
         [Fact]
         public void FileUploadSendsBlocksAndResendsANakedOne()
         {
-            var form = StartWithRouter(8, "--nak 2");
+            var form = StartWithRouter(8, "--nak 2 --noise 3");
             var file = Path.Combine(dir, "data.bin");
             var data = Enumerable.Range(0, 300).Select(i => (byte)i).ToArray();
             File.WriteAllBytes(file, data);
@@ -143,6 +150,32 @@ namespace Squid.Tests
             var file = Path.Combine(dir, "data.bin");
             File.WriteAllBytes(file, new byte[10]);
             Assert.Equal("Wait timeout", Upload(form, file));
+        }
+
+        [Fact]
+        public void FileUploadStopsOnCancel()
+        {
+            pty = new PtyPair(13, false);
+            CommonSerializer.SaveData("auto_save.tmp.xml", SerializerTests.DeviceList(), new ProxySettings());
+            CommonSerializer.SaveCommunicationSettings("com_settigns.tmp", new CommunicationManager { PortName = pty.Port });
+            var form = Start();
+            var file = Path.Combine(dir, "data.bin");
+            File.WriteAllBytes(file, new byte[10]);
+            // Cancels once the upload waits for the device.
+            var cancel = new System.Windows.Forms.Timer { Interval = 500 };
+            cancel.Tick += (s, e) =>
+            {
+                var upload = Application.OpenForms.OfType<FileUploadForm>().SingleOrDefault();
+                if (upload != null && Gui.Get<GroupBox>(upload, "groupBoxProgres").Text == "Синхронизация..")
+                {
+                    cancel.Stop();
+                    Gui.Click(upload, "buttonCancel_Click");
+                }
+            };
+            cancel.Start();
+            var watch = Stopwatch.StartNew();
+            Assert.Null(Upload(form, file));
+            Assert.True(watch.Elapsed.TotalSeconds < 10);
         }
 
         [Fact]

@@ -50,11 +50,14 @@ namespace Squid.Tests
             Assert.Equal("proxy.local:3128:True", ShownProxy(Start()));
         }
 
-        [Fact]
-        public void ModemSettingsPrintFourModemsAPage()
+        /// <summary>
+        /// Prints a document of the given number of modems; gives the row reached after each page.
+        /// </summary>
+        private static List<int> Print(int count, Action<PrinterSettings> settings, out CNetworkPrinting document)
         {
-            var modems = Enumerable.Range(0, 6).Select(i => new Modem { Name = "m" + i, Role = i == 0 ? Role.Server : Role.Client }).ToList();
-            var document = new CNetworkPrinting(modems);
+            var modems = Enumerable.Range(0, count).Select(i => new Modem { Name = "m" + i, Role = i == 0 ? Role.Server : Role.Client }).ToList();
+            document = new CNetworkPrinting(modems);
+            settings(document.PrinterSettings);
             var rows = new List<int>();
             using (var page = new Bitmap(850, 1100))
             using (var graphics = Graphics.FromImage(page))
@@ -69,8 +72,19 @@ namespace Squid.Tests
                 }
                 while (args.HasMorePages);
             }
-            Assert.Equal(new[] { 4, 4 }, rows);
+            return rows;
+        }
+
+        [Fact]
+        public void ModemSettingsPrintFourModemsAPage()
+        {
+            CNetworkPrinting document;
+            Assert.Equal(new[] { 4, 4 }, Print(6, s => { }, out document));
             Assert.Equal(2, Gui.Get<int>(document, "m_nTotalPages"));
+
+            // Page 2 of 3 alone: modems 4 to 7.
+            Assert.Equal(new[] { 8 }, Print(9, s => { s.PrintRange = PrintRange.SomePages; s.FromPage = 2; s.ToPage = 2; }, out document));
+            Assert.Equal(2, Gui.Get<int>(document, "mCurrentPage"));
         }
     }
 }

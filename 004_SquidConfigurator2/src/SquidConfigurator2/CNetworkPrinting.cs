@@ -84,13 +84,13 @@ namespace SquidConfigurator2
                 //Если в окне выведения печати были заданы конкретные границы, то заполняем только по выведеным границам.
                 if (PrinterSettings.PrintRange == PrintRange.SomePages)
                 {
-                    // For a page range, whole pages of 40 lines are skipped until the page before
-                    // FromPage is reached.
+                    // For a page range, whole pages of 40 lines (4 modems) are skipped until the
+                    // page before FromPage is reached.
                     while(mCurrentPage < PrinterSettings.FromPage -1)//в общих страницах выводим только заранних отобранные
                     { //записи
-                        mCurrentRow +=m_nLinesPerPage; //Пропускаем строки
+                        mCurrentRow +=m_nLinesPerPage / 10; //Пропускаем строки
                         mCurrentPage++; //переходим на отображение следующей страницы
-                        if(mCurrentRow > mRows*10) //мы прошли границы
+                        if(mCurrentRow > mRows) //мы прошли границы
                         {
                             return;
                         }
@@ -118,6 +118,7 @@ namespace SquidConfigurator2
                     e.Graphics.DrawString("Параметри налаштування модемів", myfont, Brushes.Black,
                     (int)((e.PageBounds.Right - e.PageBounds.Left) / 2 - e.Graphics.MeasureString("Параметри налаштування модемів", myfont).Width / 2),
                     e.MarginBounds.Top - myfont.GetHeight(e.Graphics) - 10);
+            myfont.Dispose();
 
 
             //Выводим имя страницы и колонтитул
@@ -164,7 +165,8 @@ namespace SquidConfigurator2
                 if ((10*i - (mCurrentPage-1) * m_nLinesPerPage) == m_nLinesPerPage)
                 {
                     mCurrentRow = i;
-                    e.HasMorePages = true;
+                    // A page range ends at its last page.
+                    e.HasMorePages = PrinterSettings.PrintRange != PrintRange.SomePages || mCurrentPage < PrinterSettings.ToPage;
                     return;
 
                 }

@@ -42,9 +42,9 @@ namespace SquidConfigurator2
 
         private void WriteMinMaxScale(int ai, float aiMinScale, float aiMaxScale)
         {
-            // Floats are formatted with the current culture, so a comma decimal separator can
-            // appear inside the comma separated arguments.
-            var cmd = string.Format("AT+AIS = {0}, {1}, {2}\n", ai, aiMinScale, aiMaxScale);
+            // Floats are written with a decimal point whatever the culture, since commas separate
+            // the arguments.
+            var cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "AT+AIS = {0}, {1}, {2}\n", ai, aiMinScale, aiMaxScale);
             Writer.WriteSingleComand(cmd);
         }
 

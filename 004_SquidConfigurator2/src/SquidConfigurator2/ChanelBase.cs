@@ -13,8 +13,8 @@ namespace SquidConfigurator2
         public List<ChanelDat> _chanelList = new List<ChanelDat>();
 
         /// <summary>
-        /// Each record is added as read; any exception stops loading and keeps the channels read so
-        /// far, and the method always returns true.
+        /// Each record is added as read; any exception stops loading, keeps the channels read so
+        /// far and returns false.
         /// </summary>
         public bool Load(string fileName)
         {
@@ -35,6 +35,7 @@ namespace SquidConfigurator2
             catch (System.Exception ex)
             {
                 System.Diagnostics.Trace.TraceError("Exception caught {0}", ex.Message);
+                return false;
             }     
 
             return true;
@@ -110,15 +111,14 @@ namespace SquidConfigurator2
             }
             fs.Write(data, 0, 1);
             // The buffer is 256 bytes, so a title longer than 256 characters throws here; each
-            // character is cut to its low byte.
+            // character is written as one Windows-1251 byte, so Cyrillic titles keep their letters.
             int len = chanel.mTitle.Length;
             fixed (byte* pData = data)
             {
                 *(int*)pData = len;
             }
             fs.Write(data, 0, 4);
-            for (int i = 0; i < len; i++)
-                data[i] = (byte)chanel.mTitle[i];
+            System.Text.Encoding.GetEncoding(1251).GetBytes(chanel.mTitle, 0, len, data, 0);
             fs.Write(data, 0, len);
             fixed (byte* pData = data)
             {
@@ -129,8 +129,8 @@ namespace SquidConfigurator2
         }
 
         /// <summary>
-        /// Returns 1 on a full record, -1 when a field read returns nothing; a short read is not
-        /// detected.
+        /// Returns 1 on a full record, -1 when a field read returns nothing or the title is cut
+        /// short; a short read of the other fields is not detected.
         /// </summary>
         private unsafe int loadChanel(FileStream fs, ChanelDat chanel, out ChanelDat outChnl)
         {
@@ -238,13 +238,12 @@ namespace SquidConfigurator2
             }
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
 
-            // A title length of zero reads nothing and ends loading, and a length over 256 throws.
-            if (fs.Read(data, 0, len) <= 0)
+            // An empty title reads nothing and loading goes on; a length over 256 throws.
+            if (fs.Read(data, 0, len) < len)
             {
                 return -1;
             }
-            for (int i = 0; i < len; i++)
-                sb.Append((char)data[i]);
+            sb.Append(System.Text.Encoding.GetEncoding(1251).GetString(data, 0, len));
             chanel.mTitle = sb.ToString();
 
             // для совместимости со старой базой

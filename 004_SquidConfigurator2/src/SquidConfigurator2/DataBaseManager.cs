@@ -233,8 +233,8 @@ namespace SquidConfigurator2
         void processData(SQLiteBaseWrapper dbWrapper, Stream data, DateTime time, int period)
         {
             int count = internalRow.Count;
-            // More than 32 tags is rejected as an invalid file.
-            if (count > 32)
+            // No tags, or more than 32, is rejected as an invalid file.
+            if (count == 0 || count > 32)
             {
                 throw new Exception("Неверное количество тегов ");
             }

@@ -24,8 +24,7 @@ namespace SquidConfigurator2
             var keys = new List<string>(dictionary.Keys);
             foreach (string name in keys)
             {
-                // Every value is read from the same address, as data is never advanced between
-                // keys.
+                // Each value takes one int-sized slot, and data moves to the next slot after it.
                 switch ((ConvertorType)typeList[index++])
                 {
                     case ConvertorType.TYPE_BYTE:
@@ -41,6 +40,7 @@ namespace SquidConfigurator2
                         dictionary[name] = *((float*)data);
                         break;
                 }
+                data++;
             }
 
         }

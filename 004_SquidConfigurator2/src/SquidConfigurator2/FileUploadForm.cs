@@ -69,6 +69,7 @@ namespace SquidConfigurator2
 
         private void buttonCancel_Click(object sender, EventArgs e)
         {
+            canceled = true;
             this.Close();
         }
 
@@ -186,8 +187,11 @@ namespace SquidConfigurator2
                 }
 
                 Thread.Sleep(300);
+                // Lets the form repaint and take a cancel click while it waits.
+                Application.DoEvents();
 
-                // Only polls that sleep are counted, so the timeout is about 120 × 300 ms = 36 s.
+                // Only polls that sleep are counted, so the timeout is about 120 × (500 ms read
+                // timeout + 300 ms) = 96 s.
                 if (++EscapeTime == 120)
                     throw new System.Exception("Wait timeout");
 
@@ -196,7 +200,7 @@ namespace SquidConfigurator2
             groupBoxProgres.Text = "Начало записи...";
 
 
-            while (byteRem > 0)
+            while (byteRem > 0 && canceled == false)
             {
                 // A block is rebuilt only after the previous one was acknowledged. After a NAK,
                 // wBuf is left untouched and the same packet is sent again.
@@ -281,10 +285,10 @@ namespace SquidConfigurator2
                         }
                         else
                         {
-                            // Unexpected bytes are logged and reading continues until an ACK or
-                            // NAK arrives.
+                            // Unexpected bytes are logged and skipped, so the next byte is checked
+                            // again for an ACK or NAK.
                             Trace.TraceInformation("WARN: received {0} ", rBuf[0]);
-                            
+                            byteCount = 0;
                         }
                     }
                     else
@@ -301,8 +305,15 @@ namespace SquidConfigurator2
                         }
                     }
                 }
+                // Shows the progress and lets a cancel click through between blocks.
+                Application.DoEvents();
             }
 
+            // A cancelled transfer ends without EOT, so the device does not take it as complete.
+            if (canceled)
+            {
+                return;
+            }
             Trace.TraceInformation("End file");
             groupBoxProgres.Text = "Запись завершена";
 

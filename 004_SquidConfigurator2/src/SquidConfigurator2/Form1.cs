@@ -19,7 +19,7 @@ namespace SquidConfigurator2
         /// </summary>
         private int ChanelBaseORUserBase;
         /// <summary>
-        /// Index i pairs with stringdevDivider[i], e.g. divider 10 is index 2 and shows as "00,00";
+        /// Index i pairs with stringdevDivider[i], e.g. divider 100 is index 2 and shows as "00,00";
         /// the two lists must keep the same length and order.
         /// </summary>
         private List<ushort> ushortdevDivider;
@@ -28,10 +28,10 @@ namespace SquidConfigurator2
         {
             this.InitializeComponent();
             this.ushortdevDivider = new List<ushort>();
+            this.ushortdevDivider.Add(1);
             this.ushortdevDivider.Add(1000);
             this.ushortdevDivider.Add(100);
             this.ushortdevDivider.Add(10);
-            this.ushortdevDivider.Add(1);
             // With no blank new-row, every grid row is one built by this form, with a cell in
             // every column.
             this.dataGridView1.AllowUserToAddRows = false;
@@ -410,7 +410,7 @@ namespace SquidConfigurator2
             ComboBox cb = (ComboBox)sender;
             if (cb.SelectedIndex >= 0)
             {
-                // Stores the divider itself, not the index, e.g. selection 2 stores 10.
+                // Stores the divider itself, not the index, e.g. selection 2 stores 100.
                 this.dataGridView1.CurrentCell.Tag = this.ushortdevDivider[cb.SelectedIndex];
             }
         }
@@ -496,7 +496,7 @@ namespace SquidConfigurator2
             DataGridViewComboBoxCell dataGridComboxCellUser = new DataGridViewComboBoxCell();
             DataGridViewRow dataGridRowUserDat = new DataGridViewRow();
             dataGridRowUserDat = new DataGridViewRow();
-            dataGridRowUserDat.HeaderCell.Value = "user " + this.dataGridView1.Rows.Count;
+            dataGridRowUserDat.HeaderCell.Value = "user " + (this.dataGridView1.Rows.Count + 1);
             dataGridTextCellUser = new DataGridViewTextBoxCell();
             // The ID defaults to the row count before the add.
             dataGridTextCellUser.Value = this.dataGridView1.Rows.Count;
@@ -529,10 +529,11 @@ namespace SquidConfigurator2
             }
 
             i = 0;
-            // Renumbers every header from 0 so the names stay contiguous after a removal.
+            // Renumbers every header so the names stay contiguous after a removal: channels from 0,
+            // recipients from 1.
             foreach (DataGridViewRow row in this.dataGridView1.Rows)
             {
-                row.HeaderCell.Value = "Chanel " + (i++).ToString();
+                row.HeaderCell.Value = this.typeSelector.SelectedIndex == 1 ? "Chanel " + (i++).ToString() : "user " + (++i).ToString();
             }
         }
 

@@ -31,7 +31,7 @@ namespace SquidConfigurator2
         /// not the executable folder.
         /// </summary>
         private string _autoSaveFileName = "auto_save.tmp.xml";
-        private string _registryPath = "HKEY_LOCAL_MACHINE\\Software\\Lanvivia\\SquidConfigurator2";
+        private string _registryPath = "HKEY_CURRENT_USER\\Software\\Lanvivia\\SquidConfigurator2";
         public event EventHandler DocumentNameChangedEvent;
         public event EventHandler ContentChangedEvent;
         /// <summary>
@@ -113,8 +113,8 @@ namespace SquidConfigurator2
             }
             else
             {
-                // Both branches save to the dialog's default file name, not to _openedDocument.
-                Save(save.FileName, networkModel, proxySettings);
+                // Once a document is open, Save writes to it.
+                Save(_openedDocument, networkModel, proxySettings);
             }
         }
         public void Save(IList<object> networkModel, TalveVio.ProxySettings proxySettings)
@@ -233,11 +233,11 @@ namespace SquidConfigurator2
         void Save(string fileName, IList<object> networkModel, ProxySettings proxySettings)
         {
 
-            // For the autosave file, an absolute path built from the executable folder is
-            // recorded, because the relative name alone would not locate it later.
+            // For the autosave file, an absolute path built from the working directory it is
+            // written to is recorded, because the relative name alone would not locate it later.
             if (fileName == _autoSaveFileName)
             {
-                string currentDirName = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+                string currentDirName = Environment.CurrentDirectory;
                 Registry.SetValue(_registryPath, "lastPath", currentDirName + "\\" + fileName, RegistryValueKind.String);
             }
             else
@@ -285,11 +285,11 @@ namespace SquidConfigurator2
 
         void Save(string fileName, IList<object> networkModel, TalveVio.ProxySettings proxySettings)
         {
-            // Records the last used path in the registry before writing; writing to
-            // HKEY_LOCAL_MACHINE usually needs administrator rights.
+            // Records the last used path, for the autosave file in the working directory it is
+            // written to, in the user's registry before writing.
             if (fileName == _autoSaveFileName)
             {
-                string currentDirName = System.IO.Path.GetDirectoryName(Application.ExecutablePath);
+                string currentDirName = Environment.CurrentDirectory;
                 Registry.SetValue(_registryPath, "lastPath", currentDirName + "\\" + fileName, RegistryValueKind.String);
             }
             else

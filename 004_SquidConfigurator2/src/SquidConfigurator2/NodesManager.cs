@@ -259,9 +259,13 @@ namespace SquidConfigurator2
             {
                 _form.OnUploadSettings(mdm, null);
             }
-            else
-            { //"Прочитать"
+            else if (it.Text == "Прочитать")
+            {
                 _form.OnDowloadSettings(mdm, null);
+            }
+            else if (it.Text == "Удалить")
+            {
+                RemoveClient();
             }
         }
     }

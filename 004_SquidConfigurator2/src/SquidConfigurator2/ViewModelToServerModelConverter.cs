@@ -23,8 +23,7 @@ namespace SquidConfigurator2
                 mdm = modemsModel[i];
                 cli.TelNumber = mdm.SimCardSettings.TelNumber;
 
-                // The message built here is never shown or stored, so a client with an empty
-                // number is still added.
+                // A client with an empty number is shown to the user and left out.
                 if (cli.TelNumber == "" || cli.TelNumber == null)
                 {
                     StringBuilder sb = new StringBuilder();
@@ -35,6 +34,8 @@ namespace SquidConfigurator2
                     sb.Append("Номер телефона: ")
                       .Append(mdm.SimCardSettings.TelNumber)
                       .Append("\n");
+                    System.Windows.Forms.MessageBox.Show(sb.ToString());
+                    continue;
                 }
 
                 cli.Name = mdm.Name;
@@ -49,8 +50,8 @@ namespace SquidConfigurator2
                     }
                     catch (FormatException ex)
                     {
-                        // Numbers that fail to parse are skipped, and the client still keeps its
-                        // valid numbers.
+                        // Numbers that fail to parse are shown to the user and skipped, and the
+                        // client still keeps its valid numbers.
                         StringBuilder sb = new StringBuilder();
                         sb.Append("Неправильний формат номера устройства, или номер устройства не задан \n");
                         sb.Append("Модем: ")
@@ -60,6 +61,7 @@ namespace SquidConfigurator2
                           .Append(mdm.SimCardSettings.TelNumber)
                           .Append("\n");
                         sb.Append(ex.Message);
+                        System.Windows.Forms.MessageBox.Show(sb.ToString());
                     }
 
                 }

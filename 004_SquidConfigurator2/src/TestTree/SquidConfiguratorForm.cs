@@ -229,20 +229,16 @@ namespace TestTree
 
 				proxySettings = ProxyInterfaceAdaptor.Convert(settings);
 
-
-
-                configurationController_.AttachModems(deviceList);
-
-
 			}
 			catch(Exception ex)
 			{
                 MessageBox.Show("Error while open file"+ex.Message);
+				deviceList = null;
 			}
 
-			// AttachModems runs again here even after a successful load. On a load error it
-			// receives whatever the list holds at that point.
-			if (deviceList != null)
+			// The devices are attached once, after a load that gave any; a cancelled, failed or
+			// empty load keeps the current project.
+			if (deviceList != null && deviceList.Count > 0)
 			{
 			    configurationController_.AttachModems(deviceList);
 			}
@@ -529,6 +525,10 @@ namespace TestTree
 				{
 					mutex.ReleaseMutex();
 				}
+				if (mutex != null)
+				{
+					mutex.Dispose();
+				}
 			}
 
 		}
@@ -544,10 +544,17 @@ namespace TestTree
 			// 1000 ms.
 			updateTimer_ = new System.Threading.Timer((o) =>
 			{
-			    this.Invoke(new MethodInvoker(() =>
+			    try
 			    {
-			        UpdateClientsList();
-			    }));
+			        this.Invoke(new MethodInvoker(() =>
+			        {
+			            UpdateClientsList();
+			        }));
+			    }
+			    catch (InvalidOperationException)
+			    {
+			        // The form is closing or gone; the tick is dropped.
+			    }
 			},null,0,1000);
 		}
 

@@ -57,7 +57,7 @@ namespace TestTree.model
                 case Parity.Even:
                     return "E";                    
                 case Parity.Mark:
-                    return "";
+                    return "M";
                 case Parity.None:
                     return "N";                 
                 case Parity.Odd:
