@@ -141,21 +141,9 @@ namespace Squid.Tests
         }
 
         [Fact]
-        public void FileUploadWithoutDeviceEndsWithTimeout()
+        public void FileUploadWithoutDeviceStopsOnCancelOrEndsWithTimeout()
         {
             pty = new PtyPair(9, false);
-            CommonSerializer.SaveData("auto_save.tmp.xml", SerializerTests.DeviceList(), new ProxySettings());
-            CommonSerializer.SaveCommunicationSettings("com_settigns.tmp", new CommunicationManager { PortName = pty.Port });
-            var form = Start();
-            var file = Path.Combine(dir, "data.bin");
-            File.WriteAllBytes(file, new byte[10]);
-            Assert.Equal("Wait timeout", Upload(form, file));
-        }
-
-        [Fact]
-        public void FileUploadStopsOnCancel()
-        {
-            pty = new PtyPair(13, false);
             CommonSerializer.SaveData("auto_save.tmp.xml", SerializerTests.DeviceList(), new ProxySettings());
             CommonSerializer.SaveCommunicationSettings("com_settigns.tmp", new CommunicationManager { PortName = pty.Port });
             var form = Start();
@@ -176,6 +164,8 @@ namespace Squid.Tests
             var watch = Stopwatch.StartNew();
             Assert.Null(Upload(form, file));
             Assert.True(watch.Elapsed.TotalSeconds < 10);
+
+            Assert.Equal("Wait timeout", Upload(form, file));
         }
 
         [Fact]
