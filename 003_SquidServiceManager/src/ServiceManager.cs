@@ -74,7 +74,7 @@ namespace SquidServiceManager
                 // Service is available
                 State = ServiceManagerState.Available;
 
-                // Inicialize status
+                // Initialize status
                 Status = serviceController_.Status;
             }
             catch (Exception ex)
