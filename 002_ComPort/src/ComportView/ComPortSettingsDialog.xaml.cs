@@ -32,47 +32,47 @@ namespace ComportView
             }
         }
 
-        private void SetBadRateValues(string[] values)
+        private void SetBaudRateValues(string[] values)
         {
             this.baudRateComboBox.Items.Clear();
-            foreach (string port in values)
+            foreach (string value in values)
             {
-                this.baudRateComboBox.Items.Add(port);
+                this.baudRateComboBox.Items.Add(value);
             }
         }
 
         private void SetParityValues(string[] values)
         {
             this.parityComboBox.Items.Clear();
-            foreach (string port in values)
+            foreach (string value in values)
             {
-                this.parityComboBox.Items.Add(port);
+                this.parityComboBox.Items.Add(value);
             }
         }
 
         private void SetStopBitValues(string[] values)
         {
             this.stopBitsComboBox.Items.Clear();
-            foreach (string port in values)
+            foreach (string value in values)
             {
-                this.stopBitsComboBox.Items.Add(port);
+                this.stopBitsComboBox.Items.Add(value);
             }
         }
 
         private void SetDataBitsValues(string[] values)
         {
             this.dataBitsComboBox.Items.Clear();
-            foreach (string port in values)
+            foreach (string value in values)
             {
-                this.dataBitsComboBox.Items.Add(port);
+                this.dataBitsComboBox.Items.Add(value);
             }
         }
         private void SetFlowControlValues(string[] values)
         {
             this.flowControlComboBox.Items.Clear();
-            foreach (string port in values)
+            foreach (string value in values)
             {
-                this.flowControlComboBox.Items.Add(port);
+                this.flowControlComboBox.Items.Add(value);
             }
         }
 
@@ -123,7 +123,7 @@ namespace ComportView
         {
             this.SetPortNameValues(comManager.GetPortNameValues());
             this.SetStopBitValues(comManager.GetStopBitsValues());
-            this.SetBadRateValues(comManager.GetBaudRateValues());
+            this.SetBaudRateValues(comManager.GetBaudRateValues());
             this.SetDataBitsValues(comManager.GetDataBitsValues());
             this.SetParityValues(comManager.GetParityValues());
             this.SetFlowControlValues(comManager.GetFlowControlValues());
