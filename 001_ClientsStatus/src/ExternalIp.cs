@@ -12,16 +12,16 @@ namespace ClientsStatus
     /// </summary>
     public class ExternalIp
     {
-        public static IPAddress GetExternalIp(WebProxy Proxy)
+        public static IPAddress GetExternalIp(WebProxy proxy)
         {
             ExternalIpHelper serverList = new ExternalIpHelper();
             // Throws before any request is made if servers.txt is missing beside the executable.
             serverList.init();
             using (WebClient webClient = new WebClient())
             {
-                if (Proxy != null)
+                if (proxy != null)
                 {
-                    webClient.Proxy = Proxy;
+                    webClient.Proxy = proxy;
                 }
                 UTF8Encoding utf8 = new UTF8Encoding();
                 string requestresult = "";

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using System.Drawing;
 
 using ClientsStatus.Properties;
 
@@ -28,15 +27,13 @@ namespace ClientsStatus
         public void UpdateStateCell(DataGridViewCell cell, bool value)
         {
             cell.Style.Alignment = DataGridViewContentAlignment.MiddleCenter;
-            Icon RedCircle = Resources._1300954765_Circle_Red;
-            Icon GreenCircle = Resources._1300954780_Circle_Green;
             if (value)
             {
-                cell.Value = GreenCircle;
+                cell.Value = Resources._1300954780_Circle_Green;
             }
             else
             {
-                cell.Value = RedCircle;
+                cell.Value = Resources._1300954765_Circle_Red;
             }
         }
 
@@ -69,7 +66,6 @@ namespace ClientsStatus
             for (int i = 0; i < rows.Count; i++)
             {
                 DataGridViewRow row = rows[i];
-                int cellsCount = row.Cells.Count;
                 // Rows with no number value, such as the grid's new-row placeholder, are skipped
                 // by the null check.
                 DataGridViewCell number = row.Cells[NUMBER_CELL];
@@ -89,7 +85,6 @@ namespace ClientsStatus
             for (int i = 0; i < rows.Count; i++)
             {
                 DataGridViewRow row = rows[i];
-                int cellsCount = row.Cells.Count;
 
                 DataGridViewCell nameCell = row.Cells[NAME_CELL];
                 DataGridViewCell numberCell = row.Cells[NUMBER_CELL];

@@ -16,7 +16,7 @@ namespace ClientsStatus
         private string _port = "8080";
         public IPAddress IP
         {
-            get { return _adress; }
+            get { return _address; }
         }
 
         public string Port
@@ -24,7 +24,7 @@ namespace ClientsStatus
             get { return _port; }
         }
 
-        private IPAddress _adress = new IPAddress(new byte[4]);
+        private IPAddress _address = new IPAddress(new byte[4]);
         private NetUIForm _form = new NetUIForm();
         public NetInfoUI()
         {
@@ -36,7 +36,7 @@ namespace ClientsStatus
             _form.ShowDialog();
             // Throws if the dialog text is not a valid address; IsValid is set only after a
             // successful parse.
-            _adress = IPAddress.Parse(_form.IP);
+            _address = IPAddress.Parse(_form.IP);
             _port = _form.Port;
             _form.Dispose();
             IsValid = true;

@@ -52,7 +52,7 @@ namespace Squid.Tests
         {
             var db = new ClientsStatus.DB.ClientsDatabase();
             var addr = new ClientsStatus.DB.IpAddr { Ip = "10.0.0.1" };
-            db.AddClient(new ClientsStatus.DB.Client { Name = "a", TelNumber = "1", IpAddres = addr, DeviceNumbers = { 3, 4 } });
+            db.AddClient(new ClientsStatus.DB.Client { Name = "a", TelNumber = "1", IpAddress = addr, DeviceNumbers = { 3, 4 } });
             db.AddClient(new ClientsStatus.DB.Client { Name = "b", TelNumber = "1", DeviceNumbers = { 4 } });
             Assert.Equal("a", db.Find("1").Name);
             Assert.Equal("a", db.Find(addr).Name);

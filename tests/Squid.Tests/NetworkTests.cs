@@ -30,7 +30,7 @@ namespace Squid.Tests
             var status = new ClientsStatus.Network.ModbusPacketInfo();
             Assert.Equal(new[] { request, reply, request, reply },
                 new[] { quasa.GetRequestPaketSize(frame, frame.Length), quasa.GetResponsePaketSize(frame, frame.Length),
-                        status.GetRequestPaketSize(frame, frame.Length), status.GetResponsePaketSize(frame, frame.Length) });
+                        status.GetRequestPacketSize(frame, frame.Length), status.GetResponsePacketSize(frame, frame.Length) });
         }
 
         [Fact]

@@ -10,14 +10,14 @@ namespace ClientsStatus.DB
     {
         public string Ip { get; set; }
         public string Port { get; set; }
-        public bool IpSatic { get; set; }
+        public bool IpStatic { get; set; }
     }
 
     public class Client
     {
         public string Name { get; set; }
         public string TelNumber { get; set; }
-        public IpAddr IpAddres { get; set; }
+        public IpAddr IpAddress { get; set; }
 
         public Socket ClientSocket { get; set; }
         /// <summary>
@@ -47,12 +47,12 @@ namespace ClientsStatus.DB
             return null;
         }
 
-        public Client Find(IpAddr ipAdress)
+        public Client Find(IpAddr ipAddress)
         {
             foreach (Client client in ClientsDB)
             {
                 // Compares address and port, so an equal copy matches too.
-                if (client.IpAddres != null && client.IpAddres.Ip == ipAdress.Ip && client.IpAddres.Port == ipAdress.Port)
+                if (client.IpAddress != null && client.IpAddress.Ip == ipAddress.Ip && client.IpAddress.Port == ipAddress.Port)
                 {
                     return client;
                 }

@@ -12,21 +12,19 @@ namespace ClientsStatus.Network
         public const int UNKNOWN_FUNCTION = -1;
 
         private const int TOO_FEW_BYTES = 0;
-        private const int MIN_PAKET_SIZE = 2;
+        private const int MIN_PACKET_SIZE = 2;
 
         /// <summary>
         /// Returns 0 for buffers of two bytes or fewer, which is too short to judge.
         /// </summary>
-        public int GetRequestPaketSize(byte[] pWBuf, int bufSize)
+        public int GetRequestPacketSize(byte[] pWBuf, int bufSize)
         {
-            if (bufSize <= MIN_PAKET_SIZE)
+            if (bufSize <= MIN_PACKET_SIZE)
             {
                 return TOO_FEW_BYTES;
             }
 
-            int functionCode = 0;
-
-            functionCode = pWBuf[FUNCTION_NUMBER_BYTE];
+            int functionCode = pWBuf[FUNCTION_NUMBER_BYTE];
 
             int nNumBytesMessage = 0;
 
@@ -91,11 +89,11 @@ namespace ClientsStatus.Network
         /// <summary>
         /// Returns 0 while too little is known, or UNKNOWN_FUNCTION for codes not listed here.
         /// </summary>
-        public int GetResponsePaketSize(byte[] pWBuf, int buffSize)
+        public int GetResponsePacketSize(byte[] pWBuf, int buffSize)
         {
-            int answerSize = 0;
+            int answerSize = TOO_FEW_BYTES;
 
-            if (buffSize <= 1)
+            if (buffSize <= FUNCTION_NUMBER_BYTE)
             {
                 return answerSize;
             }
@@ -113,7 +111,7 @@ namespace ClientsStatus.Network
                     }
                     else
                     {
-                        answerSize = 0;
+                        answerSize = TOO_FEW_BYTES;
                     }
                     break;
 
@@ -124,7 +122,7 @@ namespace ClientsStatus.Network
                     }
                     else
                     {
-                        answerSize = 0;
+                        answerSize = TOO_FEW_BYTES;
                     }
                     break;
 
@@ -143,7 +141,7 @@ namespace ClientsStatus.Network
                     }
                     else
                     {
-                        answerSize = 0;
+                        answerSize = TOO_FEW_BYTES;
                     }
                     break;
 
@@ -154,7 +152,7 @@ namespace ClientsStatus.Network
                     }
                     else
                     {
-                        answerSize = 0;
+                        answerSize = TOO_FEW_BYTES;
                     }
                     break;
 

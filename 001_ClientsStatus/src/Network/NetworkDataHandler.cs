@@ -7,7 +7,7 @@ namespace ClientsStatus.Network
     class NetworkDataHandler
     {
         const int DEFAULT_BUFFER_SIZE = 100;
-        const int PAKET_IDINTIFICATOR_BYTE = 1;
+        const int PACKET_IDENTIFIER_BYTE = 1;
         private byte[] m_RequestBuffer;
         private byte[] m_ResponseBuffer;
 
@@ -17,7 +17,7 @@ namespace ClientsStatus.Network
         private int m_nWaitForResponseWithSize;
 
         private ModbusPacketInfo modbusInfo= new ModbusPacketInfo();
-        private PaketCounter paketCounter = new PaketCounter();
+        private PacketCounter packetCounter = new PacketCounter();
         /// <summary>
         /// The constructor is private, so instances come only from inside this class.
         /// </summary>
@@ -45,23 +45,23 @@ namespace ClientsStatus.Network
             m_nRequestSize += size;
         }
 
-        public bool IsRequestPaketOk()
+        public bool IsRequestPacketOk()
         {
             bool bOk = false;
-            int requestPaketSize = modbusInfo.GetRequestPaketSize(m_RequestBuffer, m_nRequestSize);
-            // Unreachable in practice, because GetRequestPaketSize never returns UNKNOWN_FUNCTION.
-            if (ModbusPacketInfo.UNKNOWN_FUNCTION==requestPaketSize)
+            int requestPacketSize = modbusInfo.GetRequestPacketSize(m_RequestBuffer, m_nRequestSize);
+            // Unreachable in practice, because GetRequestPacketSize never returns UNKNOWN_FUNCTION.
+            if (ModbusPacketInfo.UNKNOWN_FUNCTION==requestPacketSize)
             {
                 m_nRequestSize = 0;
             }
 
-            if (requestPaketSize > 0 && m_nRequestSize == requestPaketSize )//1 байт - добавляем в запрос номер пакета
+            if (requestPacketSize > 0 && m_nRequestSize == requestPacketSize )//1 байт - добавляем в запрос номер пакета
             {
                 bOk = true;
             
                 // The expected reply length is taken from the finished request, so the request
                 // must be complete first.
-                m_nWaitForResponseWithSize=modbusInfo.GetResponsePaketSize(m_RequestBuffer, m_nRequestSize);
+                m_nWaitForResponseWithSize=modbusInfo.GetResponsePacketSize(m_RequestBuffer, m_nRequestSize);
 
                 // The reply carries one extra trailing byte for the packet number; an 11-byte
                 // reply is waited for as 12.
@@ -72,7 +72,7 @@ namespace ClientsStatus.Network
             }
 
             // Clearing after overflow lets a misaligned stream start over with the next data.
-            if (requestPaketSize < m_nRequestSize)
+            if (requestPacketSize < m_nRequestSize)
             {
                 m_nRequestSize = 0;
             }
@@ -87,13 +87,13 @@ namespace ClientsStatus.Network
         public byte[] GetRequestData()
         {
             //Добавляем байт приадлежности к потоку
-            if (m_nRequestSize + PAKET_IDINTIFICATOR_BYTE > DEFAULT_BUFFER_SIZE)
+            if (m_nRequestSize + PACKET_IDENTIFIER_BYTE > DEFAULT_BUFFER_SIZE)
             {
                 m_nRequestSize = 0;
                 return null;
             }
 
-            m_RequestBuffer[m_nRequestSize] = paketCounter.GetNextPacketNumber();
+            m_RequestBuffer[m_nRequestSize] = packetCounter.GetNextPacketNumber();
             m_nRequestSize++;
 
             // Returns the whole buffer; only GetRequestDataSize bytes are valid.
@@ -118,7 +118,7 @@ namespace ClientsStatus.Network
             m_nResponseSize += size;
         }
 
-        public bool IsResponsePaketOk()
+        public bool IsResponsePacketOk()
         {
             bool bOk = false;
 
@@ -128,7 +128,7 @@ namespace ClientsStatus.Network
                 {
                     bOk = true;
                     //Дополнительная проверка на номер пакета
-                    byte pPacketCounter = paketCounter.GetCurrentPacketNumber();
+                    byte pPacketCounter = packetCounter.GetCurrentPacketNumber();
                     // The last byte must match the number sent with the request, otherwise the
                     // reply is thrown away.
                     byte responseCounter = m_ResponseBuffer[m_nResponseSize - 1];
@@ -171,9 +171,9 @@ namespace ClientsStatus.Network
             m_nResponseSize = 0;
         }
 
-        private bool CheckPaketNumber(int paketNumber)
+        private bool CheckPacketNumber(int packetNumber)
         {
-            return (paketCounter.GetCurrentPacketNumber()==paketNumber)?true:false;
+            return packetCounter.GetCurrentPacketNumber()==packetNumber;
         }
         
     }

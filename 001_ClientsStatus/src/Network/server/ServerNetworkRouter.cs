@@ -23,9 +23,9 @@ namespace ClientsStatus.Network.server
 
         private void AcceptConn(IAsyncResult iar)
         {
-            Socket oldserver = (Socket)iar.AsyncState;        
+            Socket listener = (Socket)iar.AsyncState;        
             // The accepted socket is not kept, so it is closed at once.
-            oldserver.EndAccept(iar).Close();            
+            listener.EndAccept(iar).Close();            
         }
 
         byte[] data= new byte[1024];

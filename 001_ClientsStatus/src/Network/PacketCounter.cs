@@ -3,7 +3,7 @@ namespace ClientsStatus.Network
     /// <summary>
     /// The number is static, so every counter instance shares a single sequence.
     /// </summary>
-    public class PaketCounter
+    public class PacketCounter
     {
         private static byte _packetNumber = 0;
 
