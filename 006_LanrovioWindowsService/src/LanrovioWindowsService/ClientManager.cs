@@ -24,9 +24,7 @@ namespace LanrovioWindowsService
         {
             get
             {
-                string assLocation = Assembly.GetEntryAssembly().Location;
-                string rootFolder = Path.GetDirectoryName(assLocation);
-                return rootFolder;
+                return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             }
         }
         private ILog Logger
@@ -65,7 +63,7 @@ namespace LanrovioWindowsService
             }
         }
 
-        public void ClientConnectedHanlder(object sender, EventArgs e)
+        public void ClientConnectedHandler(object sender, EventArgs e)
         {
             ClientDB.Client client = sender as ClientDB.Client;
             lock (syncRoot)
@@ -76,7 +74,7 @@ namespace LanrovioWindowsService
             // disk I/O; the callback ends the call.
             dlgt_.BeginInvoke(new AsyncCallback(FileWriteCompleted), null);
         }
-        public void ClientDisconnectedHanlder(object sender, EventArgs e)
+        public void ClientDisconnectedHandler(object sender, EventArgs e)
         {
             ClientDB.Client client = sender as ClientDB.Client;
             int indexToRemove = 0;
@@ -96,7 +94,7 @@ namespace LanrovioWindowsService
             }
         }
 
-        public void ClientsClearHanlder(object sender, EventArgs e)
+        public void ClientsClearHandler(object sender, EventArgs e)
         {
             try
             {

@@ -33,9 +33,7 @@ namespace LanrovioWindowsService
         {
             get
             {
-                string assLocation = Assembly.GetEntryAssembly().Location;
-                string rootFolder = Path.GetDirectoryName(assLocation);
-                return rootFolder;
+                return Path.GetDirectoryName(Assembly.GetEntryAssembly().Location);
             }
         }
         /// <summary>
@@ -72,7 +70,7 @@ namespace LanrovioWindowsService
 
             Logger.Debug("configuration loaded.");
 
-            var communicationMnagers = CommonSerializer.CreateCommManagers(comManager);
+            var communicationManagers = CommonSerializer.CreateCommManagers(comManager);
 
             ClientsDatabase newDb = null;
             ViewModelToServerModelConverter converter = new ViewModelToServerModelConverter();
@@ -101,12 +99,12 @@ namespace LanrovioWindowsService
             }
             netModel_.proxySettings = proxy;
 
-            router_ = new Router(communicationMnagers.ToList(), netModel_);
+            router_ = new Router(communicationManagers.ToList(), netModel_);
             // Handlers are attached after the router is built, so a client event raised during
             // Router construction would not reach the file.
-            netModel_.clientConnected += clientManager.ClientConnectedHanlder;
-            netModel_.clientDisconected += clientManager.ClientDisconnectedHanlder;
-            netModel_.restartServer += clientManager.ClientsClearHanlder;
+            netModel_.clientConnected += clientManager.ClientConnectedHandler;
+            netModel_.clientDisconected += clientManager.ClientDisconnectedHandler;
+            netModel_.restartServer += clientManager.ClientsClearHandler;
         }
 
         public void Run()

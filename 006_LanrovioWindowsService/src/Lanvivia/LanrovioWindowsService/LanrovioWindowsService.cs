@@ -15,7 +15,7 @@ namespace Lanvivia.LanrovioWindowsService
     /// </summary>
     public class LanrovioWindowsService : ServiceBase
     {
-        private global::LanrovioWindowsService.CommunicationServiceRuntime runtimerService_;
+        private global::LanrovioWindowsService.CommunicationServiceRuntime runtimeService_;
         private ILog Logger
         {
             get
@@ -48,7 +48,7 @@ namespace Lanvivia.LanrovioWindowsService
             Logger.InfoFormat("Service version {0}",this.GetType().Assembly.GetName().Version.ToString());
             // If Init throws, ConfigureEnvironment logs it and passes it on, so the start fails.
             ConfigureEnvironment();
-            runtimerService_.Run();
+            runtimeService_.Run();
         }
 
         /// <summary>
@@ -65,10 +65,10 @@ namespace Lanvivia.LanrovioWindowsService
         /// </summary>
         private void ConfigureEnvironment()
         {
-            runtimerService_ = new global::LanrovioWindowsService.CommunicationServiceRuntime();
+            runtimeService_ = new global::LanrovioWindowsService.CommunicationServiceRuntime();
             try
             {
-                runtimerService_.Init();
+                runtimeService_.Init();
             }
             catch(Exception ex)
             {
