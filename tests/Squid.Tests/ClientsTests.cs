@@ -28,7 +28,7 @@ namespace Squid.Tests
             Assert.Equal(new[] { "client" }, db.Find(17).Select(c => c.Name));
             Assert.Null(db.Find("380501112233"));
             Assert.Empty(db.Find(99));
-            db.Find("222").IpAddres = new IpAddr { Ip = "10.0.0.1", Port = "5" };
+            db.Find("222").IpAddress = new IpAddr { Ip = "10.0.0.1", Port = "5" };
             Assert.Equal("second", db.Find(new IpAddr { Ip = "10.0.0.1", Port = "5" }).Name);
         }
 

@@ -29,7 +29,7 @@ namespace Squid.Tests
             var quasa = new ModbusPacketInfo();
             var status = new ClientsStatus.Network.ModbusPacketInfo();
             Assert.Equal(new[] { request, reply, request, reply },
-                new[] { quasa.GetRequestPaketSize(frame, frame.Length), quasa.GetResponsePaketSize(frame, frame.Length),
+                new[] { quasa.GetRequestPacketSize(frame, frame.Length), quasa.GetResponsePacketSize(frame, frame.Length),
                         status.GetRequestPacketSize(frame, frame.Length), status.GetResponsePacketSize(frame, frame.Length) });
         }
 
@@ -37,7 +37,7 @@ namespace Squid.Tests
         public void DdnsRequestEscapesValues()
         {
             Assert.Equal("http://127.0.0.1:8081/reg?telnumber=%2B380%20501&user=a%26b&password=&port=5000",
-                DDNSRequestCreateor.CreateRequestExt("http://127.0.0.1:8081/reg", "+380 501", "a&b", null, "5000"));
+                DDNSRequestCreator.CreateRequestExt("http://127.0.0.1:8081/reg", "+380 501", "a&b", null, "5000"));
         }
 
         [Fact]

@@ -19,7 +19,7 @@ namespace Squid.Tests
 
         internal static List<object> DeviceList()
         {
-            var server = new Modem { Name = "server", Role = Role.Server, ServerPort = "5000", IpAdress = "0" };
+            var server = new Modem { Name = "server", Role = Role.Server, ServerPort = "5000", IpAddress = "0" };
             server.SimCardSettings.TelNumber = "380501112233";
             server.NetworkSettings.Login = "admin";
             server.NetworkSettings.Password = "p&ss";
@@ -88,12 +88,12 @@ namespace Squid.Tests
         public void ComSettingsRoundTripAndOldFile()
         {
             var file = Path.Combine(dir, "com_settigns.tmp");
-            var saved = new CommunicationManager { PortName = "/dev/ttyS3", BaudRate = "9600", Parity = "Even", StopBits = "Two", DataBits = "7", FowControl = "None", PortAddressByteNumber = 3 };
+            var saved = new CommunicationManager { PortName = "/dev/ttyS3", BaudRate = "9600", Parity = "Even", StopBits = "Two", DataBits = "7", FlowControl = "None", PortAddressByteNumber = 3 };
             CommonSerializer.SaveCommunicationSettings(file, saved);
             CommunicationManager loaded;
             CommonSerializer.LoadCommunicationSettings(file, out loaded);
             Assert.Equal(new object[] { "/dev/ttyS3", "9600", "Even", "Two", "7", "None", 3 },
-                new object[] { loaded.PortName, loaded.BaudRate, loaded.Parity, loaded.StopBits, loaded.DataBits, loaded.FowControl, loaded.PortAddressByteNumber });
+                new object[] { loaded.PortName, loaded.BaudRate, loaded.Parity, loaded.StopBits, loaded.DataBits, loaded.FlowControl, loaded.PortAddressByteNumber });
 
             File.WriteAllText(file, "<COM><baudRate>1200</baudRate><flowControl>None</flowControl><parity>None</parity><portName>COM2</portName><stopBits>One</stopBits><dataBits>8</dataBits></COM>");
             CommonSerializer.LoadCommunicationSettings(file, out loaded);
@@ -108,7 +108,7 @@ namespace Squid.Tests
             var managers = CommonSerializer.CreateCommManagers(list).ToList();
             Assert.Equal(new[] { 7, 12 }, managers.Select(m => m.ComPortNumber));
             Assert.Equal(new[] { "9600", "115200" }, managers.Select(m => m.BaudRate));
-            Assert.Equal(new[] { "None", "RequestToSend" }, managers.Select(m => m.FowControl));
+            Assert.Equal(new[] { "None", "RequestToSend" }, managers.Select(m => m.FlowControl));
             Assert.Equal(new[] { "Even", "None" }, managers.Select(m => m.Parity));
             Assert.Equal(2, managers[0].PortAddressByteNumber);
         }

@@ -89,7 +89,7 @@ namespace Squid.Tests
 
         private static void SaveDevices(int serverPort, string portName)
         {
-            var server = new Modem { Name = "server", Role = Role.Server, ServerPort = serverPort.ToString(), IpAdress = "0" };
+            var server = new Modem { Name = "server", Role = Role.Server, ServerPort = serverPort.ToString(), IpAddress = "0" };
             server.SimCardSettings.TelNumber = "380500000001";
             server.NetworkSettings.Login = "admin";
             server.NetworkSettings.Password = "p&ss";

@@ -97,7 +97,7 @@ namespace ComportView
             comManager.Parity = this.parityComboBox.Text;
             comManager.StopBits = this.stopBitsComboBox.Text;
             comManager.DataBits = this.dataBitsComboBox.Text;
-            comManager.FowControl = this.flowControlComboBox.Text;
+            comManager.FlowControl = this.flowControlComboBox.Text;
             this.Close();
         }
         /// <summary>
@@ -136,7 +136,7 @@ namespace ComportView
             this.baudRateComboBox.Text = comManager.BaudRate;
             this.dataBitsComboBox.Text = comManager.DataBits;
             this.parityComboBox.Text = comManager.Parity;
-            this.flowControlComboBox.Text = comManager.FowControl;
+            this.flowControlComboBox.Text = comManager.FlowControl;
         }
         private void OnClose(object sender, CancelEventArgs e)
         {

@@ -216,7 +216,7 @@ namespace SquidConfigurator2
                         {
                             s_params += "Налаштування серверу:" + "\n\r    ";
                             
-                            s_params += "IP адреса: " + mModemsModel[i].IpAdress + "\n\r    ";
+                            s_params += "IP адреса: " + mModemsModel[i].IpAddress + "\n\r    ";
                             s_params += "порт: " + mModemsModel[i].ServerPort;
                         }
                         

@@ -260,7 +260,7 @@ namespace SquidConfigurator2
             {
                 TalveVio.Modem newMdm = new TalveVio.Modem();
                 newMdm.ConnectedDevices = mdm.ConnectedDevices;
-                newMdm.IpAdress = mdm.IpAdress;
+                newMdm.IpAddress = mdm.IpAddress;
                 newMdm.Name = mdm.Name;
                 newMdm.NetworkSettings.Apn = mdm.NetworkSettings.Apn;
                 newMdm.NetworkSettings.Login = mdm.NetworkSettings.Login;

@@ -208,7 +208,7 @@ namespace SquidConfigurator2
                     {
                         TestTree.ServerSettings control = n.HostedControl as TestTree.ServerSettings;
 
-                        mdm.IpAdress = control.IpAdress;
+                        mdm.IpAddress = control.IpAddress;
                         mdm.ServerPort = control.ServerPort;
                     }
                 }

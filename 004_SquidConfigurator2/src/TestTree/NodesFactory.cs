@@ -30,7 +30,7 @@ namespace TestTree
                 var server = n.HostedControl as ServerSettings;
                 if (server != null)
                 {
-                    server.IpAdress = modem.IpAdress;
+                    server.IpAddress = modem.IpAddress;
                     server.ServerPort = modem.ServerPort;
                 }
                 var network = n.HostedControl as NetworkSettings;

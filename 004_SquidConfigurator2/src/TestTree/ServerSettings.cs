@@ -63,7 +63,7 @@ namespace TestTree
       }
     }
 
-    public string IpAdress
+    public string IpAddress
     {
       set
       {

@@ -8,7 +8,7 @@ namespace ClientDB
    {
        public string Name { get; set; }
        public string TelNumber { get; set; }
-       public IpAddr IpAddres { get; set; }
+       public IpAddr IpAddress { get; set; }
        public Socket ClientSocket { get; set; }
        public int ComPortNumber { get; set; }
 

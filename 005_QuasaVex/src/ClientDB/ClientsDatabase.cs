@@ -19,11 +19,11 @@ namespace ClientDB
             return null;
         }
 
-       public Client Find(IpAddr ipAdress)
+       public Client Find(IpAddr ipAddress)
         {
             foreach (var cl in ClientsDB.ToArray())
             {
-                if (cl.IpAddres != null && cl.IpAddres.Ip == ipAdress.Ip && cl.IpAddres.Port == ipAdress.Port)
+                if (cl.IpAddress != null && cl.IpAddress.Ip == ipAddress.Ip && cl.IpAddress.Port == ipAddress.Port)
                 {
                     return cl;
                 }

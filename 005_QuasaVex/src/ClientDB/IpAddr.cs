@@ -5,6 +5,6 @@ namespace ClientDB
         public IpAddr(){}
         public string Ip { get; set; }
         public string Port { get; set; }
-        public bool IpSatic { get; set; }
+        public bool IpStatic { get; set; }
     }
 }

@@ -41,10 +41,10 @@ namespace QuasaVex
             var doc = XDocument.Load(fileName);
             foreach (XElement el in doc.Descendants("ServerList").Descendants())
             {
-                XAttribute url = el.Attribute("name");
-                XAttribute name = el.Attribute("ip");
+                XAttribute name = el.Attribute("name");
+                XAttribute ip = el.Attribute("ip");
                 XAttribute port = el.Attribute("port");
-                connectionSettings.Add(new ConnectionSetting { Name = url.Value, Ip = name.Value, Port = port.Value });
+                connectionSettings.Add(new ConnectionSetting { Name = name.Value, Ip = ip.Value, Port = port.Value });
             }
         }
     }

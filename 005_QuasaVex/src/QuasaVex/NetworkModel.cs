@@ -16,9 +16,9 @@ namespace QuasaVex
 {
     public class NetworkModel
     {
-        private static int PAKET_NUBMER_BYTE = 1;
+        private static int PACKET_NUMBER_BYTE = 1;
 
-        private ModbusPacketInfo PaketInfo = new ModbusPacketInfo();
+        private ModbusPacketInfo packetInfo = new ModbusPacketInfo();
 
         public class StateObject
         {
@@ -30,7 +30,7 @@ namespace QuasaVex
             public NetworkModel Obj;
             public CommunicationManager ComPortCallback;
             public int packetNumber;
-            public int BytAddressNumber;
+            public int ByteAddressNumber;
         }
         private CyclicCollection<ConnectionSetting> connections;
 
@@ -40,7 +40,7 @@ namespace QuasaVex
 
         private Socket server;
 
-        public  int _waitResposeSize;
+        public  int _waitResponseSize;
         private int _busy = 0;
 
         private bool isRunning;
@@ -71,7 +71,7 @@ namespace QuasaVex
                 state.workSocket = client;
                 state.Outbuffer = buffer;
                 state.Obj = this;
-                state.BytAddressNumber = byteAddressNumber;
+                state.ByteAddressNumber = byteAddressNumber;
 
                 client.BeginSend(buffer, 0, size, SocketFlags.None, SendCallback, state);
             }
@@ -111,7 +111,7 @@ namespace QuasaVex
                 state.ComPortCallback = comPortCallback;
                 state.Obj = this;
                 state.packetNumber = packetNumber;
-                state.BytAddressNumber = comPortCallback.PortAddressByteNumber;
+                state.ByteAddressNumber = comPortCallback.PortAddressByteNumber;
 
                 client.BeginReceive(state.Inbuffer, 0, StateObject.BufferSize, SocketFlags.None,
                                     ReceiveCallback, state);
@@ -141,7 +141,7 @@ namespace QuasaVex
                 Logger.Info(string.Format("{0} - Received bytes = {1}", DateTime.Now, string.Join(",", state.Inbuffer.Take(bytesRead))));
 
                 if (bytesRead > 3)
-                    comPort.OnNetworkDataReceived(state.Inbuffer, bytesRead - PAKET_NUBMER_BYTE);
+                    comPort.OnNetworkDataReceived(state.Inbuffer, bytesRead - PACKET_NUMBER_BYTE);
             }
             catch (Exception ex)
             {
@@ -155,7 +155,7 @@ namespace QuasaVex
             {
                 ConnectionSetting setting = connections.GetItem();
                 Logger.Info(string.Format("Connection is set to : {0} : {1}", setting.Name, ServerPort));
-                return DDNSRequestCreateor.CreateRequestExt(setting.Name, ClientNumber, Login,  Password, ServerPort);
+                return DDNSRequestCreator.CreateRequestExt(setting.Name, ClientNumber, Login,  Password, ServerPort);
             }
             return "";
         }
@@ -163,7 +163,7 @@ namespace QuasaVex
        
 
         public event EventHandler<EventArgs> clientConnected;
-        public event EventHandler<EventArgs> clientDisconected;
+        public event EventHandler<EventArgs> clientDisconnected;
         public event EventHandler<EventArgs> restartServer;
 
         public NetworkModel(ClientsDatabase db, ConnectionServerList serverList)
@@ -190,18 +190,18 @@ namespace QuasaVex
 
             var clNumberString = Encoding.ASCII.GetString(buffer, 0, bytesReceived);
 
-            var finded = db.Find(clNumberString);
-            if (finded != null)
+            var found = db.Find(clNumberString);
+            if (found != null)
             {
-                finded.ClientSocket = cl;
+                found.ClientSocket = cl;
                 Logger.Info((DateTime.Now.ToString() + "[Network model] client number " + clNumberString + " connected"));
-                finded.ClientSocket.SendTimeout = 15000;
-                finded.ClientSocket.ReceiveBufferSize = 512;
-                finded.ClientSocket.ReceiveTimeout = 1000;
-                finded.ClientSocket.NoDelay = true;
-                finded.ClientSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
-                finded.ClientSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
-                clientConnected(finded, null);
+                found.ClientSocket.SendTimeout = 15000;
+                found.ClientSocket.ReceiveBufferSize = 512;
+                found.ClientSocket.ReceiveTimeout = 1000;
+                found.ClientSocket.NoDelay = true;
+                found.ClientSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.DontLinger, true);
+                found.ClientSocket.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
+                clientConnected(found, null);
                 return true;
             }
             else
@@ -294,7 +294,7 @@ namespace QuasaVex
                     }
                     proxy = new WebProxy(proxySettings.ProxyName, nProxyPort);
                 }
-                var webRequest = (WebRequest)WebRequest.Create(CreateRequest());
+                var webRequest = WebRequest.Create(CreateRequest());
                 if (proxy != null)
                     webRequest.Proxy = proxy;
 
@@ -372,18 +372,18 @@ namespace QuasaVex
 
             if (!selectedClient.ClientSocket.Connected)
             {
-                clientDisconected(selectedClient, null);
+                clientDisconnected(selectedClient, null);
                 return;
             }
              
-            this._waitResposeSize = PaketInfo.GetResponsePaketSize(buffer,size)+PAKET_NUBMER_BYTE;
+            this._waitResponseSize = packetInfo.GetResponsePacketSize(buffer,size)+PACKET_NUMBER_BYTE;
             var packetNumber = buffer[size];
              
 
             Logger.Info(string.Format("{0} - Sending bytes = {1}", DateTime.Now, string.Join(",", buffer.Take(size+1))));
 
             
-            Send(selectedClient.ClientSocket, buffer, size + PAKET_NUBMER_BYTE, comPortManager.PortAddressByteNumber - 1);
+            Send(selectedClient.ClientSocket, buffer, size + PACKET_NUMBER_BYTE, comPortManager.PortAddressByteNumber - 1);
             try
             {
                 Receive(selectedClient.ClientSocket,comPortManager,packetNumber);
@@ -391,7 +391,7 @@ namespace QuasaVex
             catch (SocketException se)
             {
                 Logger.Info(string.Format("{0} - {1}", DateTime.Now, se.Message));
-                clientDisconected(selectedClient, null);
+                clientDisconnected(selectedClient, null);
                 comPortManager.OnTimeOut();
                 selectedClient.ClientSocket.Shutdown(SocketShutdown.Both);
                 selectedClient.ClientSocket.Close();

@@ -86,7 +86,7 @@ namespace TalveVio
             // NullReferenceException from .Value, and that exception is not caught in this method.
             commManager.BaudRate = root.Element("baudRate").Value;
             commManager.DataBits = root.Element("dataBits").Value;
-            commManager.FowControl = root.Element("flowControl").Value;
+            commManager.FlowControl = root.Element("flowControl").Value;
             commManager.Parity = root.Element("parity").Value;
             commManager.PortName = root.Element("portName").Value;
             commManager.StopBits = root.Element("stopBits").Value;
@@ -118,7 +118,7 @@ namespace TalveVio
                     // 115200 is written as "115200" and int.Parse reads it back.
                     BaudRate = port.PortSpeed.ToString(CultureInfo.InvariantCulture),
                     PortName = port.PortName,
-                    FowControl = port.PortFlowControl.ToString(),
+                    FlowControl = port.PortFlowControl.ToString(),
                     Parity = port.PortParity.ToString(),
                     StopBits = port.PortStopBits.ToString(),
                     DataBits = port.PortDataBits.ToString(CultureInfo.InvariantCulture),
@@ -140,7 +140,7 @@ namespace TalveVio
             docSettings.Add(
                 new XElement("COM",
                              new XElement("baudRate", commManager.BaudRate),
-                             new XElement("flowControl", commManager.FowControl),
+                             new XElement("flowControl", commManager.FlowControl),
                              new XElement("parity", commManager.Parity),
                              new XElement("portName", commManager.PortName),
                              new XElement("stopBits", commManager.StopBits),
@@ -188,7 +188,7 @@ namespace TalveVio
                     else
                     {
                         var modem = new Modem();
-                        modem.IpAdress = el.Element("IpAdress").Value;
+                        modem.IpAddress = el.Element("IpAdress").Value;
                         modem.Name = el.Element("name").Value;
 
                         var role = el.Element("role").Value;
@@ -212,9 +212,9 @@ namespace TalveVio
                         modem.NetworkSettings.Password = el.Element("Password").Value;
                         modem.SimCardSettings.PinCode = el.Element("PinCode").Value;
                         modem.SimCardSettings.TelNumber = el.Element("TelNumber").Value;
-                        foreach (var II in el.Element("connectedDevices").Elements())
+                        foreach (var device in el.Element("connectedDevices").Elements())
                         {
-                            modem.ConnectedDevices.Add(II.Value);
+                            modem.ConnectedDevices.Add(device.Value);
                         }
                         modem.ModemSettings.Address = int.Parse(el.Element("ModemSettingsAddress").Value);
                         modem.ModemSettings.DataBit = int.Parse(el.Element("ModemSettingsDataBit").Value);
@@ -287,7 +287,7 @@ namespace TalveVio
                 if (modem != null)
                 {
                     var modemNode = new XElement("Modem",
-                                       new XElement("IpAdress", modem.IpAdress),
+                                       new XElement("IpAdress", modem.IpAddress),
                                        new XElement("name", modem.Name),
                                        new XElement("role", modem.Role.ToString()),
                                        new XElement("serverPort", modem.ServerPort),

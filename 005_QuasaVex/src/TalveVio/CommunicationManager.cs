@@ -14,7 +14,7 @@ namespace TalveVio
     [Serializable]
     public class CommunicationManager : ISerializable
     {
-        #region Fileds
+        #region Fields
 
         /// <summary>
         /// Counts requests sent to the network that are still waiting for a reply. Each send adds
@@ -22,7 +22,7 @@ namespace TalveVio
         /// </summary>
         private int _nSync;
         private readonly object _sync = new object();
-        public PaketCounter paketCounter = new PaketCounter();
+        public PacketCounter packetCounter = new PacketCounter();
         private SerialPort comPort = new SerialPort();
         private NetworkModel _networkModel;
 
@@ -50,8 +50,7 @@ namespace TalveVio
             _dataBits = (string)info.GetValue("dataBits", typeof(string));
             _portName = (string)info.GetValue("portName", typeof(string));
             _handshake = (string)info.GetValue("handshake", typeof(string));
-            int portAddressByteNumber = (int)info.GetValue("portAddressByteNumber", typeof(int));
-            PortAddressByteNumber = portAddressByteNumber;
+            PortAddressByteNumber = (int)info.GetValue("portAddressByteNumber", typeof(int));
         }
 
         #endregion
@@ -104,7 +103,7 @@ namespace TalveVio
         /// <summary>
         /// Управление потоком
         /// </summary>
-        public string FowControl
+        public string FlowControl
         {
             get { return _handshake; }
             set { _handshake = value; }
@@ -145,7 +144,7 @@ namespace TalveVio
                 Parity == null ||
                 StopBits == string.Empty ||
                 DataBits == string.Empty ||
-                FowControl == string.Empty)
+                FlowControl == string.Empty)
             {
                 return false;
             }
@@ -169,7 +168,7 @@ namespace TalveVio
             StopBits = sBits;
             DataBits = dBits;
             PortName = name;
-            FowControl = DefaultFlowControl;
+            FlowControl = DefaultFlowControl;
             // Works like CreateCommManagers: a port name with no digits throws.
             ComPortNumber = int.Parse(System.Text.RegularExpressions.Regex.Split(name, @"\D+").Where(x => !string.IsNullOrEmpty(x)).FirstOrDefault());
         }
@@ -213,15 +212,12 @@ namespace TalveVio
         /// Запись данных.
         /// </summary>
         /// <param name="data">буфер для записи  байтов данных в порт.</param>
-        /// <param name="lenght">количество байтов для записи.</param>
-        public void WriteData(byte[] data, int lenght)
+        /// <param name="length">количество байтов для записи.</param>
+        public void WriteData(byte[] data, int length)
         {
             try
             {
-                var buf = new byte[1024];
-                // The 1024-byte array is replaced at once, so the caller's buffer is written
-                // directly and lenght must not exceed its size.
-                buf = data;
+                // The caller's buffer is written directly, so length must not exceed its size.
                 if (!comPort.IsOpen)
                 {
                     comPort.Open();
@@ -231,7 +227,7 @@ namespace TalveVio
                 comPort.DiscardOutBuffer();
                 comPort.DiscardInBuffer();
                 comPort.BaseStream.Flush();
-                comPort.Write(buf, 0, lenght);
+                comPort.Write(data, 0, length);
             }
             catch (Exception ex)
             {
@@ -271,7 +267,7 @@ namespace TalveVio
                 comPort.StopBits = (StopBits)Enum.Parse(typeof(StopBits), StopBits);
                 comPort.Parity = (Parity)Enum.Parse(typeof(Parity), Parity);
                 comPort.PortName = PortName;
-                comPort.Handshake = (Handshake)Enum.Parse(typeof(Handshake), FowControl);
+                comPort.Handshake = (Handshake)Enum.Parse(typeof(Handshake), FlowControl);
                 comPort.ReadTimeout = 500;
                 comPort.WriteTimeout = 500;
                 // Removed first, so reopening without closing keeps a single handler.
@@ -367,7 +363,7 @@ namespace TalveVio
                 {
                     // Appends a packet number after the payload, so size must be below the buffer
                     // length; with 1024 bytes and at most 200 read, it always fits.
-                    buffer[size] = paketCounter.GetNextPacketNumber();
+                    buffer[size] = packetCounter.GetNextPacketNumber();
 
                     // AttachNetwork must be called before data arrives, otherwise _networkModel is
                     // null.
@@ -531,7 +527,7 @@ namespace TalveVio
             Parity = DefaultParity;
             StopBits = DefaultStopBits;
             DataBits = DefaultDataBits;
-            FowControl = DefaultFlowControl;
+            FlowControl = DefaultFlowControl;
             PortAddressByteNumber = 0;
 
         } 

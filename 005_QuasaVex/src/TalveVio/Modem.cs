@@ -22,7 +22,7 @@ namespace TalveVio
         {
             Name = (string)info.GetValue("name", typeof(string));
             _serverPort = (string)info.GetValue("port", typeof(string));
-            _ipAdress = (string)info.GetValue("ipadress", typeof(string));
+            _ipAddress = (string)info.GetValue("ipadress", typeof(string));
             Role = (Role)info.GetValue("role", typeof(Role));
             SimCardSettings = (ModemSimCardSettins)info.GetValue("simcardSettings", typeof(ModemSimCardSettins));
             NetworkSettings = (ModemNetworkSettings)info.GetValue("networkSettins", typeof(ModemNetworkSettings));
@@ -71,7 +71,7 @@ namespace TalveVio
         {
             info.AddValue("name", Name);
             info.AddValue("port", _serverPort);
-            info.AddValue("ipadress", _ipAdress);
+            info.AddValue("ipadress", _ipAddress);
             info.AddValue("role", Role);
             info.AddValue("simcardSettings", SimCardSettings);
             info.AddValue("networkSettins", NetworkSettings);
@@ -199,9 +199,9 @@ namespace TalveVio
         [Description("IP адресс устройства")]
         [Category("Свойства")]
         [Browsable(false)]
-        public string IpAdress { 
-            get { return _ipAdress; }
-            set { _ipAdress = value; } }
+        public string IpAddress { 
+            get { return _ipAddress; }
+            set { _ipAddress = value; } }
 
         [DisplayName("Порт")]
         [Description("Номер порта сервера для входящих подключений")]
@@ -272,7 +272,7 @@ namespace TalveVio
         private ModemSimCardSettins _simCardSettings = new ModemSimCardSettins();
         private ModemNetworkSettings _networkSettings = new ModemNetworkSettings();
 
-        private string _ipAdress = "";
+        private string _ipAddress = "";
 
         private string _serverPort = "";
 

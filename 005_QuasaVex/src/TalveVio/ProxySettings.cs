@@ -14,9 +14,9 @@ namespace TalveVio
 
         public ProxySettings(SerializationInfo info, StreamingContext ctxt)
         {
-            _proxyPort = (string)info.GetString("proxyPort");
-            _proxyName = (string)info.GetString("proxyName");
-            _useProxy = (bool)info.GetBoolean("useProxy");
+            _proxyPort = info.GetString("proxyPort");
+            _proxyName = info.GetString("proxyName");
+            _useProxy = info.GetBoolean("useProxy");
         }
 
         public void GetObjectData(SerializationInfo info, StreamingContext ctxt)

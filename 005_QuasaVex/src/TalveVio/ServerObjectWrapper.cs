@@ -18,7 +18,7 @@ namespace TalveVio
             }
             set
             {
-                modem.Name = (string)value;
+                modem.Name = value;
             }
         }
 
@@ -26,10 +26,10 @@ namespace TalveVio
         [Description("Если подключение персонального компъютера к сети Интернет имеет статический ip-адрес, необходимо указать ее, например, '203.0.113.15'. В противном случае указать '0'.")]
         [Category("Свойства")]
         [Browsable(true)]
-        public string IpAdress
+        public string IpAddress
         {
-            get { return modem.IpAdress; }
-            set { modem.IpAdress = value; }
+            get { return modem.IpAddress; }
+            set { modem.IpAddress = value; }
         }
 
         [DisplayName("Сетевой Порт")]

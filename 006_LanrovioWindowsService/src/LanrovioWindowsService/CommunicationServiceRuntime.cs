@@ -103,7 +103,7 @@ namespace LanrovioWindowsService
             // Handlers are attached after the router is built, so a client event raised during
             // Router construction would not reach the file.
             netModel_.clientConnected += clientManager.ClientConnectedHandler;
-            netModel_.clientDisconected += clientManager.ClientDisconnectedHandler;
+            netModel_.clientDisconnected += clientManager.ClientDisconnectedHandler;
             netModel_.restartServer += clientManager.ClientsClearHandler;
         }
 

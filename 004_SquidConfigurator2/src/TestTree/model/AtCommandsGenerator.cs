@@ -169,8 +169,8 @@ namespace TestTree.model
 
         private string GenerateServerIp(Modem server)
         {
-            server.IpAdress = checkString(server.IpAdress);
-            return "AT+MSIP=" + server.IpAdress + "\n";
+            server.IpAddress = checkString(server.IpAddress);
+            return "AT+MSIP=" + server.IpAddress + "\n";
         }
 
         /// <summary>

@@ -8,32 +8,32 @@ namespace QuasaVex.Network
 {
     public class ExternalIp
     {
-        public static IPAddress GetExternalIp(WebProxy Proxy)
+        public static IPAddress GetExternalIp(WebProxy proxy)
         {
             ExternalIpHelper helper = new ExternalIpHelper();
             helper.init();
             
             using (WebClient client = new WebClient())
             {
-                if (Proxy != null)
-                    client.Proxy = Proxy;
+                if (proxy != null)
+                    client.Proxy = proxy;
                 UTF8Encoding utf8 = new UTF8Encoding();
-                string ipAdress = "";
+                string ipAddress = "";
                 for (int nServerCount = 0; nServerCount < helper.getServerCount(); nServerCount++)
                 {
                     try
                     {
-                        ipAdress = utf8.GetString(client.DownloadData(helper.getServer(nServerCount)));
+                        ipAddress = utf8.GetString(client.DownloadData(helper.getServer(nServerCount)));
                     }
                     catch (WebException)
                     {
                     }
-                    if (ipAdress != "")
+                    if (ipAddress != "")
                         break;
                 }
-                if (ipAdress == "")
+                if (ipAddress == "")
                     throw new WebException("Can't detect external IP address: no server answered");
-                return IPAddress.Parse(ipAdress);
+                return IPAddress.Parse(ipAddress);
             }
         }
     }
@@ -42,8 +42,7 @@ namespace QuasaVex.Network
         string[] m_serversList;
         public void init()
         {
-            string AsmPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
-            string filepath = AsmPath + "\\servers.txt";
+            string filepath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\servers.txt";
             if (File.Exists(filepath))
             {
                 m_serversList = (File.ReadAllLines(filepath));

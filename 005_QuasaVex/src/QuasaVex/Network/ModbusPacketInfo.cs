@@ -9,16 +9,16 @@ namespace QuasaVex.Network
         // слишком мало байт для определения типа функции
         const int TOO_FEW_BYTES = 0;
         // минимальный размер пакета для модбас
-        const int MIN_PAKET_SIZE = 2;
+        const int MIN_PACKET_SIZE = 2;
 
-        public int GetRequestPaketSize(byte[] pWBuf, int bufSize)
+        public int GetRequestPacketSize(byte[] pWBuf, int bufSize)
         {
-            if (bufSize <= MIN_PAKET_SIZE)
+            if (bufSize <= MIN_PACKET_SIZE)
                 return TOO_FEW_BYTES;
 
             int size = 0;
 
-            switch (pWBuf[1])
+            switch (pWBuf[FUNCTION_NUMBER_BYTE])
             {
                 case 3:
                     size = 8;
@@ -59,18 +59,18 @@ namespace QuasaVex.Network
         public int GetDeviceNumber(byte[] pWBuf, int buffSize)
         {
             if (buffSize>0)
-                return pWBuf[0];
+                return pWBuf[DEVICE_NUMBER];
             else
                 return  0;
         }
-        public int GetResponsePaketSize(byte[] pWBuf, int buffSize)
+        public int GetResponsePacketSize(byte[] pWBuf, int buffSize)
         {
             int size = TOO_FEW_BYTES;
             if (buffSize <= FUNCTION_NUMBER_BYTE)
                 return size;
             
              
-            switch (pWBuf[1])
+            switch (pWBuf[FUNCTION_NUMBER_BYTE])
             {
                 case 3:
                     if (buffSize > 5)

@@ -1,6 +1,6 @@
 namespace QuasaVex.Network
 {
-    public class PaketCounter
+    public class PacketCounter
     {
         private byte _packetNumber;
         public byte GetCurrentPacketNumber()

@@ -3,7 +3,7 @@ using System.Text;
 
 namespace QuasaVex.Network
 {
-    public class DDNSRequestCreateor
+    public class DDNSRequestCreator
     {
         public static string CreateRequestExt(string serverUrl, string telephoneNumber, 
                                               string user, string password,string port)
