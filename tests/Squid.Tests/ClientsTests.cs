@@ -39,7 +39,7 @@ namespace Squid.Tests
             modems[1].ConnectedDevices.Add("x");
             modems.Add(new Modem { Name = "nonumber" });
             ClientsStatus.DB.ClientsDatabase db = null;
-            var seen = Gui.Answer(() => db = new SquidConfigurator2.ViewModelToServerModelConverter().Conver(modems), "OK", "OK");
+            var seen = Gui.Answer(() => db = new SquidConfigurator2.ViewModelToServerModelConverter().Convert(modems), "OK", "OK");
             Assert.Equal(2, seen.Count);
             Assert.Contains("Неправильний формат номера устройства", seen[0]);
             Assert.Contains("Номер телефона не задан", seen[1]);

@@ -14,7 +14,7 @@ namespace Squid.Tests
     public class EditorTests : IDisposable
     {
         private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString())).FullName;
-        private readonly Form1 editor = new Form1();
+        private readonly ConfigFileEditorForm editor = new ConfigFileEditorForm();
         private readonly DataGridView grid;
 
         public EditorTests()

@@ -11,7 +11,7 @@ namespace SquidConfigurator2
         /// </summary>
         public Modem Modem { get; set; }
 
-        public CommadWriter Writer { get; set; }
+        public CommandWriter Writer { get; set; }
  
         
         public CalibrationForm()
@@ -45,19 +45,19 @@ namespace SquidConfigurator2
             // Floats are written with a decimal point whatever the culture, since commas separate
             // the arguments.
             var cmd = string.Format(System.Globalization.CultureInfo.InvariantCulture, "AT+AIS = {0}, {1}, {2}\n", ai, aiMinScale, aiMaxScale);
-            Writer.WriteSingleComand(cmd);
+            Writer.WriteSingleCommand(cmd);
         }
 
         private void WriteMin(int ai)
         {
             var cmd = string.Format("AT+AICMIN = {0}\n", ai);
-            Writer.WriteSingleComand(cmd);
+            Writer.WriteSingleCommand(cmd);
         }
 
         private void WriteMax(int ai)
         {
             var cmd = string.Format("AT+AICMAX = {0}\n", ai);
-            Writer.WriteSingleComand(cmd);
+            Writer.WriteSingleCommand(cmd);
         }
 
         private void CalibrationForm_Load(object sender, EventArgs e)

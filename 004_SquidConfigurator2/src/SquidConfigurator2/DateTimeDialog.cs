@@ -6,9 +6,9 @@ namespace SquidConfigurator2
 {
     public partial class DateTimeDialog : Form
     {
-        CommadWriter cmdWriter;
+        CommandWriter cmdWriter;
 
-        public DateTimeDialog(CommadWriter writer)
+        public DateTimeDialog(CommandWriter writer)
         {
             InitializeComponent();
             cmdWriter = writer;
@@ -27,10 +27,10 @@ namespace SquidConfigurator2
             string dateCmd = String.Format("AT+RTCD={0},{1},{2}\n", time.Day, time.Month, time.Year);
             string timeCmd = String.Format("AT+RTCT={0},{1},{2}\n", time.Hour, time.Minute, time.Second);
 
-            cmdWriter.WriteComand(dateCmd);
+            cmdWriter.WriteCommand(dateCmd);
             // The one-second gap lets the modem handle the date command before the time arrives.
             Thread.Sleep(1000);
-            cmdWriter.WriteComand(timeCmd);
+            cmdWriter.WriteCommand(timeCmd);
             
 
             setupTimeButton.Enabled = true;

@@ -54,9 +54,9 @@ namespace SquidConfigurator2
             return crc;
         }
 
-        private CommadWriter writer_;
+        private CommandWriter writer_;
 
-        public FileUploadForm(CommadWriter writer)
+        public FileUploadForm(CommandWriter writer)
         {
             InitializeComponent();
             writer_ = writer;
@@ -111,7 +111,7 @@ namespace SquidConfigurator2
         {
             string cmd = string.Format("AT+MFUPL={0}\n",fileName);
 
-            writer_.WriteComand(cmd);
+            writer_.WriteCommand(cmd);
 
             // Gives the device time to act on the upload command before the transfer starts
             // waiting for its sync characters.

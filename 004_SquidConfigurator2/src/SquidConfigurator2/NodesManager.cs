@@ -202,7 +202,7 @@ namespace SquidConfigurator2
                     {
                         TestTree.DevicesControl control = n.HostedControl as TestTree.DevicesControl;
 
-                        mdm.ConnectedDevices = control.GetConectedDevices();
+                        mdm.ConnectedDevices = control.GetConnectedDevices();
                     }
                     if (tpValue == typeof(TestTree.ServerSettings))
                     {
@@ -261,7 +261,7 @@ namespace SquidConfigurator2
             }
             else if (it.Text == "Прочитать")
             {
-                _form.OnDowloadSettings(mdm, null);
+                _form.OnDownloadSettings(mdm, null);
             }
             else if (it.Text == "Удалить")
             {

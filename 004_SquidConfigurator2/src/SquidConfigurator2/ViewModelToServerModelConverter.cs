@@ -12,7 +12,7 @@ namespace SquidConfigurator2
     /// </summary>
     public class ViewModelToServerModelConverter
     {
-        public ClientsDatabase Conver(List<Modem> modemsModel)
+        public ClientsDatabase Convert(List<Modem> modemsModel)
         {
             ClientsDatabase db = new ClientsDatabase();
 
@@ -46,7 +46,7 @@ namespace SquidConfigurator2
                     {
                         // Convert.ToInt32 returns 0 for null; an OverflowException from a number
                         // out of range is not caught here.
-                        cli.DeviceNumbers.Add(Convert.ToInt32(devNum));
+                        cli.DeviceNumbers.Add(System.Convert.ToInt32(devNum));
                     }
                     catch (FormatException ex)
                     {

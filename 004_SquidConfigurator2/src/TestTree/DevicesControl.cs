@@ -15,12 +15,12 @@ namespace TestTree
       InitializeComponent();
     }
 
-    public List<string> GetConectedDevices()
+    public List<string> GetConnectedDevices()
     {
       return devicesTextBox.Text.Split(new[] { ',', ';', ' ' }, StringSplitOptions.RemoveEmptyEntries).ToList();
     }
 
-    public void SetConectedDevices(List<string> devices)
+    public void SetConnectedDevices(List<string> devices)
     {
       devicesTextBox.Text = string.Join(",", devices.ToArray());
     }

@@ -53,7 +53,7 @@ namespace TestTree
             return diagramNames[flow];
         }
 
-        public static eDiagramFlow ConvertToDiagraLayout(string name)
+        public static eDiagramFlow ConvertToDiagramLayout(string name)
         {
             return diagramNames.First(x => x.Value == name).Key;
         }

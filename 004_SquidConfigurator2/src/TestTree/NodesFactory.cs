@@ -49,7 +49,7 @@ namespace TestTree
                 var devices = n.HostedControl as DevicesControl;
                 if (devices != null)
                 {
-                    devices.SetConectedDevices(modem.ConnectedDevices);
+                    devices.SetConnectedDevices(modem.ConnectedDevices);
                 }
             }
         }

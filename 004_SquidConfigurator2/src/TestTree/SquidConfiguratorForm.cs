@@ -24,7 +24,7 @@ namespace TestTree
     {
 		private NetModelSerController serializationCntrl = new NetModelSerController();		
 		private CommunicationManager comManager = new CommunicationManager();		
-		private PrintDialog printinDlg = new PrintDialog();
+		private PrintDialog printDialog = new PrintDialog();
 		private SquidConfigurator2.model.ProxySettings proxySettings = new SquidConfigurator2.model.ProxySettings(); 
 
 		private SquidServiceManager.ServiceManager serviceManager_;
@@ -64,7 +64,7 @@ namespace TestTree
 		
 
 		// command line interface(отправка команд )
-		private CommadWriter writer;
+		private CommandWriter writer;
 
 
         public SquidConfiguratorForm()
@@ -110,7 +110,7 @@ namespace TestTree
         #region event handlers
 
         //при загрузке формы
-		private void Form1_Load(object sender, EventArgs e)
+		private void SquidConfiguratorForm_Load(object sender, EventArgs e)
 		{
 			Text = "Squid Configurator v1.01";
 
@@ -157,7 +157,7 @@ namespace TestTree
 			if (localComSettings.IsComSettingsExist())
 			{
 				// Replaces the field's default CommunicationManager with the saved one. Later port
-				// dialogs and CommadWriter instances use this instance.
+				// dialogs and CommandWriter instances use this instance.
 				comManager = localComSettings.Load();
 				if (configurationController_.AttachCommManager(comManager))
 				{
@@ -273,7 +273,7 @@ namespace TestTree
 			var devices = configurationController_.Devices;
 
 
-			// Writes the device tree and proxy settings that Form1_Load reads back from
+			// Writes the device tree and proxy settings that SquidConfiguratorForm_Load reads back from
 			// auto_save.tmp.xml at the next start.
 			serializationCntrl.AutoSave(devices, ProxyInterfaceAdaptor.Convert(proxySettings));
 
@@ -281,7 +281,7 @@ namespace TestTree
 			//сохранение последовательного порта каждый раз при закрытии программы
 			var comSettings = new ComManagerSerialization("com_settigns.tmp");
 			// The serial settings are saved on every close under "com_settigns.tmp". That is the
-			// same name Form1_Load checks, so the two strings must stay identical.
+			// same name SquidConfiguratorForm_Load checks, so the two strings must stay identical.
 			comSettings.Save(comManager);
 
 
@@ -303,7 +303,7 @@ namespace TestTree
 
 
         /// <summary>
-        /// The first call captures the title set in Form1_Load as the base. Later calls append " -
+        /// The first call captures the title set in SquidConfiguratorForm_Load as the base. Later calls append " -
         /// fileName" to that base instead of to the previous title, giving e.g. "Squid Configurator
         /// v1.01 - a.xml".
         /// </summary>
@@ -327,7 +327,7 @@ namespace TestTree
 
        
         // загрузка настроек из шлюза
-        public void OnDowloadSettings(object sender,EventArgs e)
+        public void OnDownloadSettings(object sender,EventArgs e)
         {
         }
 
@@ -339,7 +339,7 @@ namespace TestTree
 		//окно настройки прокси
 		private void toolStripButton2_Click(object sender, EventArgs e)
 		{
-            ProxyView.Form1 dlg = new ProxyView.Form1();
+            ProxyView.ProxySettingsForm dlg = new ProxyView.ProxySettingsForm();
 
             dlg.SetProxyName(proxySettings.ProxyName);
             dlg.SetProxyPort(proxySettings.ProxyPort);
@@ -349,7 +349,7 @@ namespace TestTree
 
             // The stored proxy settings change only when the dialog reports an edit. They are
             // written to disk on save and on close.
-            if (dlg.isSettingsChaged())
+            if (dlg.isSettingsChanged())
             {
                 proxySettings.ProxyName = dlg.GetProxyName();
                 proxySettings.ProxyPort = dlg.GetProxyPort();
@@ -360,7 +360,7 @@ namespace TestTree
         //открыть базу данных
 		private void DBViewerBtn_Click(object sender, EventArgs e)
 		{
-			SquidConfigurator2.Form1 f = new SquidConfigurator2.Form1();
+			SquidConfigurator2.ConfigFileEditorForm f = new SquidConfigurator2.ConfigFileEditorForm();
 			f.ShowDialog();
 			 
 		}
@@ -368,10 +368,10 @@ namespace TestTree
         //печать
 		private void printButton_Click(object sender, EventArgs e)
 		{
-			printinDlg.Document = new CNetworkPrinting(configurationController_.Devices.OfType<TalveVio.Modem>().ToList());
-			if (printinDlg.ShowDialog() == DialogResult.OK)
+			printDialog.Document = new CNetworkPrinting(configurationController_.Devices.OfType<TalveVio.Modem>().ToList());
+			if (printDialog.ShowDialog() == DialogResult.OK)
 			{
-				printinDlg.Document.Print();
+				printDialog.Document.Print();
 			}
         }
 
@@ -399,7 +399,7 @@ namespace TestTree
 		private void AddTabPages()
 		{
             TabPage tabPage1 = new TabPage("Редактирование конфигурационных файлов");
-            SquidConfigurator2.Form1 dbEditor = new SquidConfigurator2.Form1();
+            SquidConfigurator2.ConfigFileEditorForm dbEditor = new SquidConfigurator2.ConfigFileEditorForm();
             // A Form must stop being top-level before it can be hosted inside a TabPage. Docking
             // makes it fill the page; a maximized hosted form lands at the screen corner on Mono.
             dbEditor.WindowState = FormWindowState.Normal;
@@ -652,7 +652,7 @@ namespace TestTree
 
 		private void dateTimeBtn_Click(object sender, EventArgs e)
 		{
-			DateTimeDialog dialog = new DateTimeDialog(new CommadWriter(comManager));
+			DateTimeDialog dialog = new DateTimeDialog(new CommandWriter(comManager));
 			dialog.Show();
 		}
 
@@ -1203,7 +1203,7 @@ namespace TestTree
 			this.Name = "SquidConfiguratorForm";
 			this.Text = "і";
 			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SquidConfiguratorForm_FormClosing);
-			this.Load += new System.EventHandler(this.Form1_Load);
+			this.Load += new System.EventHandler(this.SquidConfiguratorForm_Load);
 			Configuration.ResumeLayout(false);
 			this.splitContainer1.Panel1.ResumeLayout(false);
 			this.splitContainer1.Panel2.ResumeLayout(false);

@@ -31,9 +31,9 @@ namespace SquidConfigurator2.ConfigurationView
             clientMenu.Items.Add("Загрузка файла", null, (s, e) => new FileUploadForm(Writer()).ShowDialog());
         }
 
-        private CommadWriter Writer()
+        private CommandWriter Writer()
         {
-            return new CommadWriter(commManager);
+            return new CommandWriter(commManager);
         }
 
         private Modem SelectedModem()

@@ -19,15 +19,15 @@ namespace SquidConfigurator2.Layout
             {
                 return;
             }
-            eNodeLayout loY = LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString());
+            eNodeLayout nodeLayout = LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString());
             // RecalcLayout runs only when the layout actually changes, to avoid needless
             // recalculation.
-            if (treeGX1.LayoutType != loY)
+            if (treeGX1.LayoutType != nodeLayout)
             {
-                treeGX1.LayoutType = loY;
+                treeGX1.LayoutType = nodeLayout;
                 treeGX1.RecalcLayout();
             }
-            if (loY == eNodeLayout.DiagramLayout)
+            if (nodeLayout == eNodeLayout.DiagramLayout)
             {
                 comboLayoutType.Items.Clear();
                 comboLayoutType.Items.Add(LayoutTypeTranslator.ConvertDiagramLayoutToRus(eDiagramFlow.TopToBottom));
@@ -52,10 +52,10 @@ namespace SquidConfigurator2.Layout
             // map flows.
             if (LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString()) == eNodeLayout.DiagramLayout)
             {
-                eDiagramFlow loX = LayoutTypeTranslator.ConvertToDiagraLayout(comboLayoutType.SelectedItem.ToString());
-                if (treeGX1.DiagramLayoutFlow != loX)
+                eDiagramFlow flow = LayoutTypeTranslator.ConvertToDiagramLayout(comboLayoutType.SelectedItem.ToString());
+                if (treeGX1.DiagramLayoutFlow != flow)
                 {
-                    treeGX1.DiagramLayoutFlow = loX;
+                    treeGX1.DiagramLayoutFlow = flow;
                     treeGX1.RecalcLayout();
                     treeGX1.Refresh();
                 }

@@ -19,13 +19,13 @@ namespace SquidConfigurator2.Layout
             {
                 return;
             }
-            eNodeLayout loY = LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString());
-            if (treeGX1.LayoutType != loY)
+            eNodeLayout nodeLayout = LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString());
+            if (treeGX1.LayoutType != nodeLayout)
             {
-                treeGX1.LayoutType = loY;
+                treeGX1.LayoutType = nodeLayout;
                 treeGX1.RecalcLayout();
             }
-            if (loY == eNodeLayout.MapLayout)
+            if (nodeLayout == eNodeLayout.MapLayout)
             {
                 comboLayoutType.Items.Clear();
                 comboLayoutType.Items.Add(LayoutTypeTranslator.ConvertMapLayoutToRus(eMapFlow.BottomToTop));
@@ -50,10 +50,10 @@ namespace SquidConfigurator2.Layout
             // diagram flows.
             if (LayoutTranslator.ConvertToNodeLayout(comboLayout.SelectedItem.ToString()) == eNodeLayout.MapLayout)
             {
-                eMapFlow loX = LayoutTypeTranslator.ConvertToMapLayout(comboLayoutType.SelectedItem.ToString());
-                if (treeGX1.MapLayoutFlow != loX)
+                eMapFlow flow = LayoutTypeTranslator.ConvertToMapLayout(comboLayoutType.SelectedItem.ToString());
+                if (treeGX1.MapLayoutFlow != flow)
                 {
-                    treeGX1.MapLayoutFlow = loX;
+                    treeGX1.MapLayoutFlow = flow;
                     treeGX1.RecalcLayout();
                     treeGX1.Refresh();
                 }

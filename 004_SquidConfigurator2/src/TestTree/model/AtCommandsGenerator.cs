@@ -30,21 +30,21 @@ namespace TestTree.model
      
         private List<String> GenerateServerCommands(List<Modem> modemsList)
         {
-            List<string> comandList = new List<string>();
+            List<string> commandList = new List<string>();
             // The list is expected to hold the server at index 0, so an empty list throws here.
             Modem server = modemsList[0];
-            comandList.Add(GenerateCurrentNumberCommand(server.SimCardSettings.TelNumber));
-            comandList.Add(GenerateModemRole(server.Role));
-            comandList.Add(GenerateNetworkSettingsCommand(server.NetworkSettings));           
-            comandList.Add(GenerateServerInfo(modemsList[0]));
-            comandList.Add(GenerateServerIp(server));
-            comandList.Add(GenerateModemAdress(modemsList[0].ModemSettings.Address));
+            commandList.Add(GenerateCurrentNumberCommand(server.SimCardSettings.TelNumber));
+            commandList.Add(GenerateModemRole(server.Role));
+            commandList.Add(GenerateNetworkSettingsCommand(server.NetworkSettings));           
+            commandList.Add(GenerateServerInfo(modemsList[0]));
+            commandList.Add(GenerateServerIp(server));
+            commandList.Add(GenerateModemAddress(modemsList[0].ModemSettings.Address));
             // Client slots are written after the server's own settings and before the reboot
             // command that ends the list.
-            GenerateClientsInfo(modemsList, comandList);
+            GenerateClientsInfo(modemsList, commandList);
             // The reboot is last so the modem restarts only after every setting has been sent.
-            comandList.Add(GenerateRebootCommand());
-            return comandList;
+            commandList.Add(GenerateRebootCommand());
+            return commandList;
         }
 
         /// <summary>
@@ -97,30 +97,30 @@ namespace TestTree.model
         public List<String> GenerateClientCommands(Modem server, Modem client)
         {
             // The phone number command comes first, as in the other command lists.
-            List<string> comandList = new List<string>() { GenerateCurrentNumberCommand(client.SimCardSettings.TelNumber) };
+            List<string> commandList = new List<string>() { GenerateCurrentNumberCommand(client.SimCardSettings.TelNumber) };
             client.Role = Role.Client;
-            comandList.Add(GenerateModemRole(client.Role));
-            comandList.Add(GenerateNetworkSettingsCommand(client.NetworkSettings));
-            comandList.Add(GenerateServerInfo(server));
-            comandList.Add(GenerateServerIp(server));
+            commandList.Add(GenerateModemRole(client.Role));
+            commandList.Add(GenerateNetworkSettingsCommand(client.NetworkSettings));
+            commandList.Add(GenerateServerInfo(server));
+            commandList.Add(GenerateServerIp(server));
 
-            comandList.Add(GeneratePinCode(client));
+            commandList.Add(GeneratePinCode(client));
 
-            comandList.Add(GenerateDate(client.ModemDateTime));
-            comandList.Add(GenerateTime(client.ModemDateTime));
+            commandList.Add(GenerateDate(client.ModemDateTime));
+            commandList.Add(GenerateTime(client.ModemDateTime));
 
-            comandList.Add(GenerateModemAdress(client.ModemSettings.Address));
-            comandList.Add(GenerateRs485Settings(client.ModemSettings.Speed, client.ModemSettings.DataBit,client.ModemSettings.Parity,client.ModemSettings.StopBit));
-            comandList.Add(GenerateNetworkMode((int)client.NetworkMode));
-            comandList.Add(GenerateDOState((int)client.DOState));
+            commandList.Add(GenerateModemAddress(client.ModemSettings.Address));
+            commandList.Add(GenerateRs485Settings(client.ModemSettings.Speed, client.ModemSettings.DataBit,client.ModemSettings.Parity,client.ModemSettings.StopBit));
+            commandList.Add(GenerateNetworkMode((int)client.NetworkMode));
+            commandList.Add(GenerateDOState((int)client.DOState));
 
-            comandList.Add(GenerateNTPP(client.TimeSettings.NTPP));
-            comandList.Add(GenerateNTPS(client.TimeSettings.NTPS));
+            commandList.Add(GenerateNTPP(client.TimeSettings.NTPP));
+            commandList.Add(GenerateNTPS(client.TimeSettings.NTPS));
 
-            comandList.Add(GenerateEmailAddressBook(client.EmailSettings.emailAddressBook));
-            comandList.Add(GenerateEmailSchedule(client.EmailSettings.EmailSchedule));
+            commandList.Add(GenerateEmailAddressBook(client.EmailSettings.emailAddressBook));
+            commandList.Add(GenerateEmailSchedule(client.EmailSettings.EmailSchedule));
 
-            return comandList;
+            return commandList;
         }
 
         private string GeneratePinCode(Modem client)
@@ -233,25 +233,25 @@ namespace TestTree.model
             return "AT+MMR = " + r.ToString() + "\n";
         }
 
-        private string GenerateServerIpAdressCommand(string ipAdress)
+        private string GenerateServerIpAddressCommand(string ipAddress)
         {
-            ipAdress = checkString(ipAdress);
-            return "AT+MSIP =" + ipAdress + "\n";
+            ipAddress = checkString(ipAddress);
+            return "AT+MSIP =" + ipAddress + "\n";
         }
 
-        private string GenerateServerInfo(string serverModemNumbeer, string serverPort)
+        private string GenerateServerInfo(string serverModemNumber, string serverPort)
         {
-            serverModemNumbeer = checkString(serverModemNumbeer);
+            serverModemNumber = checkString(serverModemNumber);
             serverPort = checkString(serverPort);
-            return "AT+MSI = " + serverModemNumbeer + "," + serverPort + "\n";
+            return "AT+MSI = " + serverModemNumber + "," + serverPort + "\n";
         }
 
         /// <summary>
         /// The leading space is part of the command text that is sent.
         /// </summary>
-        private string GenerateModemAdress(int Address)
+        private string GenerateModemAddress(int address)
         {
-            return String.Format(" AT+MBDA ={0}\n", Address);
+            return String.Format(" AT+MBDA ={0}\n", address);
         }
 
         private string GenerateRs485Settings(int speed, int dataBits, Parity parity, StopBits stopBits)
@@ -292,14 +292,14 @@ namespace TestTree.model
         }
 
 
-        private string GenerateEmailAddressBook(String NTPP)
+        private string GenerateEmailAddressBook(String addressBook)
         {
-            return String.Format("AT+EML = \"{0}\" \n", NTPP);
+            return String.Format("AT+EML = \"{0}\" \n", addressBook);
         }
 
-        private string GenerateEmailSchedule(String NTPS)
+        private string GenerateEmailSchedule(String schedule)
         {
-            return String.Format("AT+schdl ={0}\n", NTPS);
+            return String.Format("AT+schdl ={0}\n", schedule);
         }
 
         private string GenerateRebootCommand()

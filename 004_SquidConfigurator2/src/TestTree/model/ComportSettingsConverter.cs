@@ -61,7 +61,7 @@ namespace TestTree.model
             }
         }
 
-        static public string ConvertHandsharkeFromString(string handshake)
+        static public string ConvertHandshakeFromString(string handshake)
         {
             switch (handshake)
             {

@@ -29,7 +29,7 @@ namespace TestTree.model
             set;
         }
 
-        public string CONNECTION_SATE_OK
+        public string CONNECTION_STATE_OK
         {
             get;
             set;
@@ -51,7 +51,7 @@ namespace TestTree.model
             this.CONNECTION_STATE_FAILED = "Невозможно соединиться с подключенным устройством. Проверьте подключение.";
             this.SIM_CARD_NOT_INSERTED = "Соединение не готово или SIM-карта не присутствует.";
             this.COMPORT_OPENED = "Последовательный порт в настоящее время открыт.";
-            this.CONNECTION_SATE_OK = "Соединение устанавлено.";
+            this.CONNECTION_STATE_OK = "Соединение устанавлено.";
             this.SIM_CARD_OK = "SIM-карта была обнаружена и PIN-код введен правильно.";
         }
     }

@@ -7,12 +7,12 @@ using System.Threading;
 
 namespace SquidConfigurator2
 {
-    public class CommadWriter
+    public class CommandWriter
     {
         CommunicationManager _manager;
         
 
-        public CommadWriter(CommunicationManager manager)
+        public CommandWriter(CommunicationManager manager)
         {
             _manager = manager;
         }
@@ -29,12 +29,12 @@ namespace SquidConfigurator2
             List<string> listOfCommands = generator.GenerateClientCommands(server, client);
             foreach(var cmd in listOfCommands)
             {
-                WriteComand(cmd);
+                WriteCommand(cmd);
             }
 
         }
 
-        public void WriteSingleComand(string cmd)
+        public void WriteSingleCommand(string cmd)
         {
             // The array has room for two extra bytes, but only cmd.Length bytes are passed to
             // WriteData, so the trailing two zero bytes are never sent.
@@ -51,7 +51,7 @@ namespace SquidConfigurator2
             Thread.Sleep(500);
         }
 
-        public void WriteComand(string cmd)
+        public void WriteCommand(string cmd)
         {
             byte[] byteCommand = new byte[cmd.Length];
             for (int i = 0; i < cmd.Length; i++)

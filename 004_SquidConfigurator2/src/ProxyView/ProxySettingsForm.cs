@@ -6,11 +6,11 @@ namespace ProxyView
     /// <summary>
     /// Proxy server settings: name, port and whether it is used.
     /// </summary>
-    public partial class Form1 : Form
+    public partial class ProxySettingsForm : Form
     {
         private bool settingsChanged;
 
-        public Form1()
+        public ProxySettingsForm()
         {
             InitializeComponent();
         }
@@ -51,7 +51,7 @@ namespace ProxyView
         /// <summary>
         /// true if the user changed any value.
         /// </summary>
-        public bool isSettingsChaged()
+        public bool isSettingsChanged()
         {
             return settingsChanged;
         }

@@ -6,7 +6,7 @@ namespace SquidConfigurator2
     using System.Drawing;
     using System.Windows.Forms;
 
-    public class Form1 : Form
+    public class ConfigFileEditorForm : Form
     {
         /// <summary>
         /// Set true as soon as a file is loaded and cleared only after a save, so it means "loaded
@@ -24,7 +24,7 @@ namespace SquidConfigurator2
         /// </summary>
         private List<ushort> ushortdevDivider;
 
-        public Form1()
+        public ConfigFileEditorForm()
         {
             this.InitializeComponent();
             this.ushortdevDivider = new List<ushort>();
@@ -689,7 +689,7 @@ namespace SquidConfigurator2
             this.Controls.Add(this.btnRemove);
             this.Controls.Add(this.dataGridView1);
             this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = "Form1";
+            this.Name = "ConfigFileEditorForm";
             this.StartPosition = FormStartPosition.CenterParent;
             this.Text = "Редактор файлов конфигруации";
             this.WindowState = FormWindowState.Maximized;

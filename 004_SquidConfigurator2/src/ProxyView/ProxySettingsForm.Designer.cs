@@ -1,6 +1,6 @@
 namespace ProxyView
 {
-    partial class Form1
+    partial class ProxySettingsForm
     {
         private System.ComponentModel.IContainer components = null;
 
@@ -71,7 +71,7 @@ namespace ProxyView
             this.okButton.TabIndex = 3;
             this.okButton.Text = "OK";
             // 
-            // Form1
+            // ProxySettingsForm
             // 
             this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
@@ -85,7 +85,7 @@ namespace ProxyView
             this.Controls.Add(this.okButton);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "Form1";
+            this.Name = "ProxySettingsForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Настройки Proxy";
             this.ResumeLayout(false);
